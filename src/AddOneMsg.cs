@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds one ChatMsg in chatMsg, with nothing else stored alongside.
+/// </summary>
+public class AddOneMsg {
+    public ChatMsg chatMsg;
+}
