@@ -1,4 +1,3 @@
-using Debugs;
 
 public class ActivityDevilShowData : MyActivity.ActivityShowData
 {

@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
-using Debugs;
-using Prck;
 using System;
 
 using MyActivity;
-using Gen;
 
 /// <summary>
 /// Arena opponents, the ranking list and exchange data, rebuilt from server packets.

@@ -1,6 +1,3 @@
-using Debugs;
-using Prck;
-using Gen;
 
 /// <summary>
 /// 竞技场兑换所需消息

@@ -1,6 +1,3 @@
-using Debugs;
-using Prck;
-using Zaldara.Data;
 
 public class ArenaExchangeShowData {
     public ArenaExchangePro mArenaExchangePro;

@@ -1,4 +1,3 @@
-using Prck;
 
 /// <summary>
 /// One hero in an arena lineup. It is only added to a list when mHeroPro was found in the hero

@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using DataBinding;
-using Debugs;
-using LuaInterface;
-using Prck;
 using UnityEngine;
 
 public enum ChipPlunserRateEnum

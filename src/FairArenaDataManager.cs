@@ -400,6 +400,14 @@ public class FairArenaDataManager
 		
 	}
 
+	// Status push: view status, battle start time (epoch seconds), open status.
+	public void InitFairArenaStatus(BinaryReader br)
+	{
+		mFairArenaViewStatusEnum = (FairArenaViewStatusEnum)br.ReadInt32();
+		tStartBattleCountDown = br.ReadInt32();
+		fairArenaOpenStatus = (FairArenaOpenStatus)br.ReadInt32();
+	}
+
 
 	//-----------------编队竞技场武神阵型-----------------
 	public void InitFairArenaTroopSeat(BinaryReader br,bool isSelf)

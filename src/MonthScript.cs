@@ -85,7 +85,7 @@ public class MonthScript : MonoBehaviour {
         buyBtn.GetComponent<UIButton>().isEnabled = true;
         shan.SetActive(false);
         isGetReward = Singleton<UserDataManager>.Instance.mMonthCardDataManager.GetMonthCardStatusEnum();
-        if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumNone)
+        if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumHasNot)
         {
             buyBtnLab.text = LabelDescManager.GetStr("MonthScript_BuyMounthCard");
         }
@@ -108,7 +108,7 @@ public class MonthScript : MonoBehaviour {
     {
         // A click does something only with no card (buy) or with a claimable reward. In the
         // claimed state the button is already disabled.
-        if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumNone)
+        if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumHasNot)
         {
             if (Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.IntProEnumDirectBuyingMonthCard) == 1)//如果不需要扣月卡购买则弹出月卡界面
             {

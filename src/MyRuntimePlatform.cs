@@ -12,8 +12,9 @@ public enum MyRuntimePlatform
     RuntimePlatformAndroidZgxc,
     RuntimePlatformAndroidZgxcTgjq,
     RuntimePlatformAndroidZgfy,
+    RuntimePlatformAndroidPrivezo,
     /// <summary>
-    /// RuntimePlatformMax is 7, one past the last platform; add entries above it.
+    /// RuntimePlatformMax is 8, one past the last platform; add entries above it.
     /// </summary>
     RuntimePlatformMax
 }

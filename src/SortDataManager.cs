@@ -162,20 +162,17 @@ public class SortDataManager
         }
         else if (p1.mScore == p2.mScore)
         {
-            if (p1.mBanneretPro.tId > p2.mBanneretPro.tId)
+            if (p1.mBanneretPro.tId != p2.mBanneretPro.tId)
             {
-                return -1;
+                return p1.mBanneretPro.tId > p2.mBanneretPro.tId ? -1 : 1;
             }
-            else if (p1.mLv > p2.mLv)
+            else if (p1.mLv != p2.mLv)
             {
-                return -1;
+                return p1.mLv > p2.mLv ? -1 : 1;
             }
-            else if (p1.mUserId < p2.mUserId)
-            {
-                return -1;
-            }
+            return p1.mUserId.CompareTo(p2.mUserId);
         }
-        return 0;
+        return 1;
     }
 
     public void GetSortVipInfo(SortDataBase sortBase, BinaryReader br)
@@ -302,10 +299,11 @@ public class SortDataManager
         for (int i = 0; i < otherListCount; i++)
         {
             // The gate list can be shorter than the server's count because rows with unknown gates
-            // were dropped.
+            // were dropped; each value is still read so the reader stays aligned.
+            int vipLv = br.ReadInt32();
             if (i < mSortGateData.Count)
             {
-                mSortGateData[i].tVipLv = br.ReadInt32();
+                mSortGateData[i].tVipLv = vipLv;
             }
             else
             {

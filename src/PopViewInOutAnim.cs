@@ -1,0 +1,8 @@
+/// <summary>
+/// Direction a pop-up slides in or out.
+/// </summary>
+public enum PopViewInOutAnim
+{
+    UpToDown,
+    DownToUp
+}
