@@ -37,10 +37,11 @@ public class UILabel : UIWidget
 {
     string mText = "";
 
+    // As NGUI: null is kept as the empty text.
     public string text
     {
         get { return mText; }
-        set { mText = value; }
+        set { mText = value ?? ""; }
     }
 }
 
@@ -58,7 +59,7 @@ public abstract class UIBasicSprite : UIWidget
 public class UISprite : UIBasicSprite
 {
     UIAtlas mAtlas;
-    string mSpriteName;
+    string mSpriteName = "";
 
     public UIAtlas atlas
     {
@@ -66,10 +67,11 @@ public class UISprite : UIBasicSprite
         set { mAtlas = value; }
     }
 
+    // No sprite reads back as "" (setting null clears it), as callers compare with string.Empty.
     public string spriteName
     {
         get { return mSpriteName; }
-        set { mSpriteName = value; }
+        set { mSpriteName = value ?? ""; }
     }
 }
 

@@ -109,7 +109,6 @@ namespace UnityEngine
         public static bool HasKey(string key) { return sValues.ContainsKey(key); }
         public static void DeleteKey(string key) { sValues.Remove(key); }
         public static void DeleteAll() { sValues.Clear(); }
-        public static void Save() { }
     }
 
     public sealed class Time
