@@ -189,7 +189,7 @@ public static class Host
         }
     }
 
-    /// <summary>Every active object's path with its label text, sprite name, texture, toggle or bar value.</summary>
+    /// <summary>Every active object's path with its enabled widgets' label text, sprite name, texture, toggle or bar value.</summary>
     public static string Dump()
     {
         StringBuilder sb = new StringBuilder();
@@ -205,6 +205,7 @@ public static class Host
         sb.Append(path);
         foreach (Component c in t.gameObject.GetComponents())
         {
+            if (c is Behaviour b && !b.enabled) continue;
             if (c is UILabel label) sb.Append("  \"").Append(label.text).Append('"');
             else if (c is UISprite sprite && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append("  [").Append(sprite.spriteName).Append(']');
             else if (c is UITexture tex && tex.mainTexture != null) sb.Append("  <").Append(tex.mainTexture.name).Append('>');

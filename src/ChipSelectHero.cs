@@ -66,11 +66,14 @@ public class ChipSelectHero : MonoBehaviour
     {
         foreach (Transform item in grid.transform)
         {
+            // Hidden at once so the grid lines up only the new page.
+            item.gameObject.SetActive(false);
             Destroy(item.gameObject);
         }
         for (int i = page * pageSize; i < mHeroList.Count && i < (page + 1) * pageSize; i++)
         {
             GameObject go = NGUITools.AddChild(grid.gameObject, heroPrefab);
+            go.name = i.ToString();
             ChipheroPrefab card = go.GetComponent<ChipheroPrefab>();
             card.manager = this;
             card.isUsed = IsUsed(mHeroList[i]);

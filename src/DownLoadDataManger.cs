@@ -24,6 +24,7 @@ public class DownLoadDataManger
     public Dictionary<int, SystemMailPro> mSystemMailProList = new Dictionary<int, SystemMailPro>();
     public Dictionary<int, ArenaExchangePro> mArenaExchangeProList = new Dictionary<int, ArenaExchangePro>();
     public Dictionary<int, ChipExchangeNumPro> mChipExchangeNumProDic = new Dictionary<int, ChipExchangeNumPro>();
+    public Dictionary<int, LeaguePositionPro> mLeaguePositionProDic = new Dictionary<int, LeaguePositionPro>();
     public Dictionary<int, VipLvPro> mVipLvProList = new Dictionary<int, VipLvPro>();
     public Dictionary<int, CountryWarDistancePro> mCountryWarDistanceDic = new Dictionary<int, CountryWarDistancePro>();
     public Dictionary<int, SignInPro> mSignInProList = new Dictionary<int, SignInPro>();

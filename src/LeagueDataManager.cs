@@ -32,13 +32,12 @@ public class LeagueUser
 }
 
 /// <summary>
-/// The player's guild: settings, members and the position rows (1001 leader .. 4001 member) they hold.
+/// The player's guild: settings and members; the position rows (1001 leader .. 4001 member) are DownLoadDataManger's.
 /// </summary>
 public class LeagueDataManager
 {
     public League mLeague = new League();
     public List<LeagueUser> mLeagueUserList = new List<LeagueUser>();
-    public Dictionary<int, LeaguePositionPro> mLeaguePositionProDic = new Dictionary<int, LeaguePositionPro>();
 
     /* the member whose id is the player's; null outside a guild */
     public LeagueUser GetSelfLeagueUser()
@@ -74,12 +73,13 @@ public class LeagueDataManager
     {
         int userId = br.ReadInt32();
         int positionId = br.ReadInt32();
+        Dictionary<int, LeaguePositionPro> positions = Singleton<UserDataManager>.Instance.downLoadDataManager.mLeaguePositionProDic;
         LeagueUser leagueUser = mLeagueUserList.Find(o => o.tUserId == userId);
-        if (leagueUser == null || !mLeaguePositionProDic.ContainsKey(positionId))
+        if (leagueUser == null || !positions.ContainsKey(positionId))
         {
             Debuger.LogError("LeaguePositionChange not found, userId = " + userId + " positionId = " + positionId);
             return;
         }
-        leagueUser.mLeaguePositionPro = mLeaguePositionProDic[positionId];
+        leagueUser.mLeaguePositionPro = positions[positionId];
     }
 }
