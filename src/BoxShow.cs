@@ -27,6 +27,7 @@ public class BoxShow : MonoBehaviour
     {
         animator.enabled = true;
         animator.Play("OpenBox");
+        StartCoroutine(DestoryThis());
     }
 
     /// <summary>

@@ -27,6 +27,7 @@ public class DemonManager : MonoBehaviour
     void Start()
     {
         StartCoroutine(ShowCountDown());
+        StartCoroutine(RefreshEnergyNum());
         UIEventListener.Get(startGame).onClick = GameStart;
         UIEventListener.Get(startGameDoubleGame).onClick = GameStartDouble;
         PlotManager.Instance.energyInfo.SetActive(true);
