@@ -100,7 +100,7 @@ public class FairReportManager : MonoBehaviour {
     void InitAllReport()
     {
         report.Clear();
-        List<FairArenaBattleReport> totalFairArenaBattleReportList = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mTotalFairArenaBattleReportList;
+        List<FairArenaBattleReport> totalFairArenaBattleReportList = new List<FairArenaBattleReport>(Singleton<UserDataManager>.Instance.mFairArenaDataManager.mTotalFairArenaBattleReportList);
         List<FairArenaBattleReport> personFairArenaBattleReportLsit = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mPersonFairArenaBattleReportList;
         // The all tab shows total and personal reports together, sorted by tId.
         totalFairArenaBattleReportList.AddRange(personFairArenaBattleReportLsit);

@@ -102,6 +102,10 @@ public class FairShopDataManager
         {
             return -1;
         }
+        if (p1.tIndex < p2.tIndex)
+        {
+            return 1;
+        }
         return 0;
     }
 
