@@ -432,7 +432,7 @@ public class FairArenaDataManager
 			return -1;
 		}
 
-		return 0;
+		return p1.tId > p2.tId ? 1 : 0;
 	}
 	public void ChangeFairArenaTroopSeat(BinaryReader br, bool isSelf)
 	{
