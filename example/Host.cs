@@ -18,6 +18,7 @@ public static class Host
     {
         Engine.Reset();
         GameServer.Reset();
+        TimeManager.tServerTimeOffset = 0;
         prefabs = null;
         Singleton<UserDataManager>.Instance = new UserDataManager();
         Singleton<SendPacket>.Instance = new SendPacket();
@@ -120,11 +121,14 @@ public static class Host
         return c;
     }
 
-    /// <summary>One frame: the server's packets reach the client, then the engine runs its frame.</summary>
+    /// <summary>One frame: the server's packets reach the client, then the engine runs its frame. The game's clock
+    /// (TimeManager) moves on with engine time, so `wait 5` moves the countdowns on by five seconds.</summary>
     public static void Frame(float seconds = 0.1f)
     {
         GameServer.Deliver();
+        int before = (int)(Engine.time + 0.001f);
         Engine.Frame(seconds);
+        TimeManager.tServerTimeOffset += (int)(Engine.time + 0.001f) - before;
     }
 
     public static void Frames(int count, float seconds = 0.1f)

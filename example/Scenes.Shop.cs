@@ -3,32 +3,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    /// <summary>
-    /// The server clock of a shop scene follows engine time: as in the game, where real time passes between
-    /// frames, `wait 5` moves the countdowns on by five seconds. Back to the real clock when the scene goes.
-    /// </summary>
-    class ShopClock : MonoBehaviour
-    {
-        float elapsed;
-
-        void Update()
-        {
-            elapsed += Time.deltaTime;
-            TimeManager.tServerTimeOffset = (int)(elapsed + 0.001f);
-        }
-
-        void OnDisable()
-        {
-            TimeManager.tServerTimeOffset = 0;
-        }
-    }
-
-    static void ShopClockStart()
-    {
-        TimeManager.tServerTimeOffset = 0;
-        new GameObject("ShopClock").AddComponent<ShopClock>();
-    }
-
     static RewardGoodPro ShopReward(int num, ICard card)
     {
         return new RewardGoodPro(num, card);
@@ -39,7 +13,6 @@ public static partial class Scenes
     public static GameObject DailyDiscountManager()
     {
         SampleUser();
-        ShopClockStart();
         UserDataManager user = Singleton<UserDataManager>.Instance;
         user.mDailyDiscountDataManager.mDailyGoodsDiscountProList.Add(new DailyGoodsDiscountPro
         {
@@ -61,7 +34,6 @@ public static partial class Scenes
     public static GameObject MonthScript()
     {
         SampleUser();
-        ShopClockStart();
         UserDataManager user = Singleton<UserDataManager>.Instance;
         DownLoadDataManger tables = user.downLoadDataManager;
         tables.mIntProDic[IntProEnum.INT_PAY_MONTH_CARD_COST] = 30;
@@ -98,7 +70,6 @@ public static partial class Scenes
     public static GameObject OnlineRewardNew()
     {
         SampleUser();
-        ShopClockStart();
         UserDataManager user = Singleton<UserDataManager>.Instance;
         int now = TimeManager.GetEpochSyn();
         List<OnlineRewardNewPro> list = user.downLoadDataManager.mOnlineRewardNewProList;
@@ -136,7 +107,6 @@ public static partial class Scenes
     public static GameObject MuscleInfo()
     {
         SampleUser();
-        ShopClockStart();
         UserDataManager user = Singleton<UserDataManager>.Instance;
         DownLoadDataManger tables = user.downLoadDataManager;
         tables.mIntProDic[IntProEnum.INT_USER_MUSCLE_MAX_INIT] = 71;

@@ -360,6 +360,7 @@ public class SystemMailManager
         for (int i = 0; i < sysMailChangeCount; i++)
         {
             int systemMailProId = br.ReadInt32();
+            string desc = Singleton<PacketManager>.Instance.GetString(br);
             SystemMailPro systemMailPro = null;
             if (Singleton<UserDataManager>.Instance.downLoadDataManager.mSystemMailProList.ContainsKey(systemMailProId))
             {
@@ -369,7 +370,7 @@ public class SystemMailManager
             {
                 continue;
             }
-            systemMailPro.tDesc = Singleton<PacketManager>.Instance.GetString(br);
+            systemMailPro.tDesc = desc;
         }
     }
 
@@ -469,7 +470,7 @@ public class SystemMailManager
         {
             return -1;
         }
-        return 0;
+        return s1.mSystemMailPro.tId < s2.mSystemMailPro.tId ? 1 : 0;
     }
 
     /// <summary>
@@ -481,7 +482,7 @@ public class SystemMailManager
         {
             return -1;
         }
-        return 0;
+        return s1.tTime < s2.tTime ? 1 : 0;
     }
 
     /// <summary>
