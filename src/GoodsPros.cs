@@ -2,16 +2,12 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// 道具表
+/// A table row shown as a card: its name and image.
 /// </summary>
-public class ItemPro : ICard
+public abstract class CardPro : ICard
 {
-    public int tId;                     //1999 = 万能升星碎片
     public string tName;
     public string tImg;
-    public ItemTypeEnum tType;
-    public HeroPro mHeroPro;            //碎片对应英雄, 非碎片为null
-    public HeroNamePro mHeroNamePro;    //碎片对应英雄名
 
     public string GetImg()
     {
@@ -23,7 +19,20 @@ public class ItemPro : ICard
         return tName;
     }
 
-    public TableType GetTableType()
+    public abstract TableType GetTableType();
+}
+
+/// <summary>
+/// 道具表
+/// </summary>
+public class ItemPro : CardPro
+{
+    public int tId;                     //1999 = 万能升星碎片
+    public ItemTypeEnum tType;
+    public HeroPro mHeroPro;            //碎片对应英雄, 非碎片为null
+    public HeroNamePro mHeroNamePro;    //碎片对应英雄名
+
+    public override TableType GetTableType()
     {
         return TableType.TABLE_TYPE_NORMA_ITEM;
     }
@@ -45,23 +54,11 @@ public class EquipPro
 /// <summary>
 /// 宝石表
 /// </summary>
-public class GemPro : ICard
+public class GemPro : CardPro
 {
     public int tId;
-    public string tName;
-    public string tImg;
 
-    public string GetImg()
-    {
-        return tImg;
-    }
-
-    public string GetName()
-    {
-        return tName;
-    }
-
-    public TableType GetTableType()
+    public override TableType GetTableType()
     {
         return TableType.TABLE_TYPE_GEM;
     }
@@ -70,23 +67,11 @@ public class GemPro : ICard
 /// <summary>
 /// 玩家属性表 (金币, 体力...), keyed by AttrType
 /// </summary>
-public class UserAttrPro : ICard
+public class UserAttrPro : CardPro
 {
     public AttrType tId;
-    public string tName;
-    public string tImg;
 
-    public string GetImg()
-    {
-        return tImg;
-    }
-
-    public string GetName()
-    {
-        return tName;
-    }
-
-    public TableType GetTableType()
+    public override TableType GetTableType()
     {
         return TableType.TABLE_TYPE_ATTR;
     }
@@ -95,24 +80,12 @@ public class UserAttrPro : ICard
 /// <summary>
 /// 展示用奖励物品表 (比武积分...), keyed by ShowRewardGoodsEnum
 /// </summary>
-public class ShowRewardGoodsPro : ICard
+public class ShowRewardGoodsPro : CardPro
 {
     public ShowRewardGoodsEnum tId;
-    public string tName;
-    public string tImg;
     public TableType tTableType;    //按哪种表类型展示
 
-    public string GetImg()
-    {
-        return tImg;
-    }
-
-    public string GetName()
-    {
-        return tName;
-    }
-
-    public TableType GetTableType()
+    public override TableType GetTableType()
     {
         return tTableType;
     }

@@ -1,16 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Reward slot of the daily discount: icon and count.
+/// Reward slot of the daily discount: icon and count, as a reward good shows them.
 /// </summary>
-public class RewardItem : MonoBehaviour
+public class RewardItem : GoodsScript
 {
-    public UISprite icon;
-    public UILabel numLab;
-
-    public void Init(RewardGoodPro rewardGoodPro)
-    {
-        KitBagAtlasManager.Instance.SetSprite(icon, rewardGoodPro.mCard.GetImg());
-        numLab.text = rewardGoodPro.mRewardNum.ToString();
-    }
 }
