@@ -31,6 +31,7 @@ public static partial class Scenes
             toggle.AddComponent<UIToggle>().group = 1;
         }
         rank.toggle2.GetComponent<UIToggle>().value = true;
+        foreach (GameObject placeholder in new[] { rank.sObj, rank.jObj, rank.zObj, rank.cObj, rank.xObj }) Object.Destroy(placeholder);
         rank.sObj = Host.Prefab(typeof(SObjScript), "sObj");
         rank.jObj = Host.Prefab(typeof(JObjScript), "jObj");
         rank.zObj = Host.Prefab(typeof(ZOBJScript), "zObj");
