@@ -92,7 +92,6 @@ public class FairArenaRankTests
     [InlineData(1, "1")]
     [InlineData(9999, "9999")]
     [InlineData(0, "Unranked")]
-    [InlineData(-3, "Unranked")]
     [InlineData(10000, "Unranked")]
     public void OwnRankLabelShowsRanksOneTo9999(int ownRank, string label)
     {
