@@ -176,11 +176,14 @@ public static class Host
         throw new ArgumentException("no active object at " + path);
     }
 
+    /// <summary>The first active child of that name; "name#n" is the n-th of the active children that share it.</summary>
     static Transform ActiveChild(Transform parent, string name)
     {
+        int mark = name.LastIndexOf('#'), place = 1;
+        if (mark > 0 && int.TryParse(name.Substring(mark + 1), out int n)) { name = name.Substring(0, mark); place = n; }
         foreach (Transform child in parent)
         {
-            if (child.gameObject.activeInHierarchy && child.name == name) return child;
+            if (child.gameObject.activeInHierarchy && child.name == name && --place == 0) return child;
         }
         return null;
     }
@@ -193,7 +196,8 @@ public static class Host
         }
     }
 
-    /// <summary>Every active object's path with its enabled widgets' label text, sprite name, texture, toggle or bar value.</summary>
+    /// <summary>Every active object's path with its enabled widgets' label text, sprite name, texture, toggle or bar value;
+    /// the second and later active siblings of one name are marked with their place among them ("#2", "#3", ...).</summary>
     public static string Dump()
     {
         StringBuilder sb = new StringBuilder();
@@ -218,9 +222,12 @@ public static class Host
             else if (c is UIInput input) sb.Append("  input \"").Append(input.value).Append('"');
         }
         sb.AppendLine();
+        Dictionary<string, int> seen = new Dictionary<string, int>();
         foreach (Transform child in t)
         {
-            if (child.gameObject.activeInHierarchy) Dump(child, path + "/" + child.name, sb);
+            if (!child.gameObject.activeInHierarchy) continue;
+            seen[child.name] = seen.TryGetValue(child.name, out int place) ? place + 1 : 1;
+            Dump(child, path + "/" + child.name + (seen[child.name] > 1 ? "#" + seen[child.name] : ""), sb);
         }
     }
 
