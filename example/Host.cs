@@ -226,8 +226,8 @@ public static class Host
         foreach (Transform child in t)
         {
             if (!child.gameObject.activeInHierarchy) continue;
-            seen[child.name] = seen.TryGetValue(child.name, out int place) ? place + 1 : 1;
-            Dump(child, path + "/" + child.name + (seen[child.name] > 1 ? "#" + seen[child.name] : ""), sb);
+            int place = seen[child.name] = seen.TryGetValue(child.name, out int before) ? before + 1 : 1;
+            Dump(child, path + "/" + child.name + (place > 1 ? "#" + place : ""), sb);
         }
     }
 
