@@ -188,7 +188,7 @@ public class FairArenaDataManager
 			return fairArenaSkillOfferList;
 		}
 		//武神法师的武神表ID
-		int heroNameProId = myFairArenaTroopSeat.mHeroNamePro.tId;
+		int heroNameProId = myFairArenaTroopSeat.mHeroNamePro != null ? myFairArenaTroopSeat.mHeroNamePro.tId : 0;
 		if (heroNameProId <= 0)
 		{
 			Debug.LogError("GetFairArenaSkillOfferList heroNameProId can not be zero");
@@ -207,6 +207,10 @@ public class FairArenaDataManager
 			foreach (FairSkill fairSkill in temp.mFairSkillList)
 			{
 				SkillPro tempSkillPro = fairSkill.mSkillPro;
+				if (tempSkillPro == null)
+				{
+					continue;
+				}
 				if (allLvMap.ContainsKey(tempSkillPro.tId))
 				{
 					allLvMap[tempSkillPro.tId] += 1;
@@ -532,8 +536,13 @@ public class FairArenaDataManager
 		int score = br.ReadInt32();
 		
 		mFairArenaBattleOverMsg.mBattleRewardDataList.Clear();
-		// The score goes first as a display item so it always leads the item rewards.
-		mFairArenaBattleOverMsg.mBattleRewardDataList.Add(CreateShowRewardGoods(ShowRewardGoodsEnum.ShowRewardGoodsEnumFairArenaScore, score));
+		// The score goes first as a display item, when one is configured, so it leads the item
+		// rewards.
+		RewardGoodPro scoreGood = CreateShowRewardGoods(ShowRewardGoodsEnum.ShowRewardGoodsEnumFairArenaScore, score);
+		if (scoreGood != null)
+		{
+			mFairArenaBattleOverMsg.mBattleRewardDataList.Add(scoreGood);
+		}
 
 		int rewardDataLen = br.ReadInt32();
 		for (int i = 0; i < rewardDataLen; i++)

@@ -50,7 +50,7 @@ public class FairArenaEnterManager : MonoBehaviour
         instance = this;
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         instance = null;
     }
@@ -74,7 +74,8 @@ public class FairArenaEnterManager : MonoBehaviour
         Init();
         InitEnemy();
         // Restores the saved auto-play flag. The mask and the match button follow it as in
-        // IsTrusteeships, but no packet is sent here.
+        // IsTrusteeships, but no packet is sent here. With it off, the mask stays as the status
+        // set it.
         Trusteeship.value = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tIsTruct;
         if (Trusteeship.value)
         {
@@ -83,7 +84,7 @@ public class FairArenaEnterManager : MonoBehaviour
         }
         else
         {
-            mask.SetActive(false);
+            mask.SetActive(mStatusEnum == FairArenaViewStatusEnum.FairArenaViewStatusEnumWaitMatch || mStatusEnum == FairArenaViewStatusEnum.FairArenaViewStatusEnumWaitStartBattleHasClick);
             eLineUpSetBun.GetComponent<UIButton>().isEnabled = true;
         }
     }
@@ -258,6 +259,7 @@ public class FairArenaEnterManager : MonoBehaviour
                 countDown.gameObject.SetActive(false);
                 maskPanel.SetActive(false);
                 fightLab.text = LabelDescManager.GetStr("FairArena_StartFight");
+                fightBtn.GetComponent<UIButton>().isEnabled = true;
                 foreach (FairAernaHeroPosition item in position)
                 {
                     item.lockSpr.gameObject.SetActive(false);
@@ -295,7 +297,7 @@ public class FairArenaEnterManager : MonoBehaviour
                 fightBtn.GetComponent<UIButton>().isEnabled = false;
                 foreach (FairAernaHeroPosition item in position)
                 {
-                    if (item.heroId > 0 && item.heroId < 6)
+                    if (item.heroId > 0 && item.heroId <= matchHero)
                     {
                         item.lockSpr.gameObject.SetActive(true);
                         item.mubiaoSpr.gameObject.SetActive(false);
@@ -321,10 +323,10 @@ public class FairArenaEnterManager : MonoBehaviour
             position[i].seatId = i + 1;
         }
 
-        // With no seats, the positions keep the state InitHero gave them and the life label is not
-        // rewritten.
+        // With no seats, the positions keep the state InitHero gave them.
         if (Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaTroopSeatList.Count == 0)
         {
+            lifeNum.text = LabelDescManager.GetStr("Resources_PopView_Lobby@HeroPop_Right_HeroDetailList_Background_position_Label2") + Singleton<UserDataManager>.Instance.mFairArenaDataManager.tLife.ToString();
             return;
         }
         // Clear every seat first so a seat emptied on the server does not keep its old hero.
@@ -355,6 +357,9 @@ public class FairArenaEnterManager : MonoBehaviour
                 item.InitHero();
             }
             enemyName.text = string.Empty;
+            // With no opponent, the match button is back in place of the fight button.
+            fightBtn.SetActive(false);
+            eLineUpSetBun.SetActive(true);
         }
         else
         {

@@ -60,7 +60,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
         Instance = this;
     }
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         Instance = null;
     }
@@ -309,7 +309,9 @@ public class FairArenaLineUpPanel : MonoBehaviour
 
             if (AllSkill(heroSeatId).Count == 0)
             {
+                nowSkillPage = 0;
                 PageSkillNum.text = string.Format(LabelDescManager.GetStr("SelectHeroManager_Page"), 0, 0);
+                InitHeroSkill();
                 return;
             }
 
@@ -453,8 +455,8 @@ public class FairArenaLineUpPanel : MonoBehaviour
         this.skill = skill;
         skillSeatId = sseatId;
 
-        // Switches to the skill tab. NowSkillPage = 0 redraws only if offers exist and the troop
-        // list is not empty.
+        // Switches to the skill tab. NowSkillPage = 0 redraws the skill grid (empty when the seat
+        // has no offers) unless the troop list is empty.
         heroSkill.value = true;
         heroHome.gameObject.GetComponent<UIWidget>().alpha = 0.4f;
         heroSkill.gameObject.GetComponent<UIWidget>().alpha = 1f;

@@ -95,7 +95,7 @@ public class FairArenaManager : MonoBehaviour {
     {
         Instance = this;
     }
-    void OnDestory()
+    void OnDestroy()
     {
         Instance = null;
     }

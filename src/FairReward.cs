@@ -154,6 +154,7 @@ public class FairReward : MonoBehaviour {
                     GlobalModule.Instance.ShowTextTips(LabelDescManager.GetStr("FairArena_AllReadyGet"));
                     DoneSprite.gameObject.SetActive(false);
                     canGetLight.SetActive(false);
+                    isHasGetReward = false;
                 }
                 break;
         }

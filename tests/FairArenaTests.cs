@@ -125,6 +125,7 @@ public class FairArenaTests
         Assert.True(Fair.mFairArenaBattleOverMsg.mIsWin);
         Assert.Equal("Lives: 2", enter.lifeNum.text);
         Assert.False(enter.position[4].lockSpr.gameObject.activeSelf);
+        Assert.True(enter.eLineUpSetBun.activeSelf && !enter.fightBtn.activeSelf);
         Host.Click(enter.closeBtn);
         Host.Frame();
         Assert.True(Shown("FairArenaPanel(Clone)"));
@@ -214,6 +215,9 @@ public class FairArenaTests
         Assert.Equal(new[] { 1, 101, 2 }, Args(Opcodes.FAIL_ARENA_TROOP_SKILL_CHANGE));
         Assert.Equal("1", first.skillNum.text);
         Assert.Equal("skill101", lineUp.fightHero[0].skill2.GetComponent<UISprite>().spriteName);
+        foreach (IllustrationsData d in Singleton<UserDataManager>.Instance.mIllustrationsDataManager.mIllustrationsDataDic.Values) d.tIsOpen = 0;
+        Host.Click(lineUp.fightHero[1].skill1);
+        Assert.False(first.gameObject.activeSelf);
 
         Host.Click(lineUp.backBtn);
         Host.Frame();
@@ -239,6 +243,23 @@ public class FairArenaTests
         Assert.False(lineUp.fightHero[0].skill1.GetComponent<UIButton>().isEnabled);
         Assert.False(lineUp.fightHero[3].lockSpr.activeSelf);
         Assert.Matches("^01:[23][0-9]$", lineUp.countDownLab.text);
+    }
+
+    [Theory]
+    [InlineData(FairArenaViewStatusEnum.FairArenaViewStatusEnumWaitStartBattleNotClick, false)]
+    [InlineData(FairArenaViewStatusEnum.FairArenaViewStatusEnumWaitStartBattleHasClick, true)]
+    public void AWaitingStatusKeepsItsMaskAtStartAndLocksOnlyTheMatchSeats(FairArenaViewStatusEnum status, bool mask)
+    {
+        FairArenaEnterManager enter = Scenes.Open("FairArenaEnterManager").GetComponent<FairArenaEnterManager>();
+        int now = TimeManager.GetEpochSyn();
+        Host.Push(Opcodes.FAIR_ARENA_PRO_INIT, now - 7200, now - 3600, HeroColorTypeEnum.HeroColorTypeEnumPurple, 5, 60, 2, 3, 30);
+        Host.Push(Opcodes.FAIR_ARENA_STATUS_INIT, status, now + 90, FairArenaOpenStatus.FairArenaOpenStatusNone);
+        Host.Frame();
+        Assert.Equal(mask, enter.mask.activeSelf);
+        Host.Push(Opcodes.FAIR_ARENA_STATUS_INIT, status, now + 90, FairArenaOpenStatus.FairArenaOpenStatusNone);
+        Host.Frame();
+        Assert.True(enter.position[4].lockSpr.gameObject.activeSelf);
+        Assert.False(enter.position[5].lockSpr.gameObject.activeSelf);
     }
 
     [Theory]
