@@ -190,6 +190,11 @@ public class RankManager : MonoBehaviour {
      }
      IEnumerator InitSortAddRechargeList()
      {
+         // A repeated reply restarts this builder: the rows of the earlier run are removed first.
+         foreach (Transform row in cGrid.transform)
+         {
+             Destroy(row.gameObject);
+         }
          List<SortPaySum> sortAddRechargeList = Singleton<UserDataManager>.Instance.mSortDataManager.mSortPaySumList;
          Debuger.LogError(sortAddRechargeList.Count);
          int count = 0;
@@ -203,7 +208,7 @@ public class RankManager : MonoBehaviour {
              if (c.mUserId == Singleton<UserDataManager>.Instance.mUserAttr.tUserId)
              {
                  nameLab.text = c.mSortId.ToString();
-                 descLab.text =  "战斗力：" + c.tPaySumNum.ToString();
+                 descLab.text = LabelDescManager.GetStr("Ranking_AddRechargeTip") + c.tPaySumNum.ToString();
              }
              count++;
              if (count % 5 == 0 || count < 5)
@@ -219,6 +224,10 @@ public class RankManager : MonoBehaviour {
      }
      IEnumerator InitSortAddCostList()
      {
+         foreach (Transform row in xGrid.transform)
+         {
+             Destroy(row.gameObject);
+         }
          List<SortGoldUse> sortAddCostList = Singleton<UserDataManager>.Instance.mSortDataManager.mSortGoldUseList;
          int count = 0;
          foreach (SortGoldUse x in sortAddCostList)
@@ -231,7 +240,7 @@ public class RankManager : MonoBehaviour {
              if (x.mUserId == Singleton<UserDataManager>.Instance.mUserAttr.tUserId)
              {
                  nameLab.text = x.mSortId.ToString();
-                 descLab.text = "战斗力：" + x.tGoldUseNum.ToString();
+                 descLab.text = LabelDescManager.GetStr("Ranking_AddCostTip") + x.tGoldUseNum.ToString();
              }
              count++;
              if (count % 5 == 0 || count < 5)

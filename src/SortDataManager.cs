@@ -240,6 +240,9 @@ public class SortDataManager
 
         int sortGateDataCount = br.ReadInt32();
         int tId = 0;
+        // The server's gate rows in packet order, null where a row was dropped; the gate VIP
+        // array below follows this order.
+        List<SortGateData> gateRows = new List<SortGateData>();
         for (int i = 0; i < sortGateDataCount; i++)
         {
             SortGateData sortGateData = new SortGateData();
@@ -254,12 +257,14 @@ public class SortDataManager
             if (!Singleton<UserDataManager>.Instance.downLoadDataManager.gateProList.ContainsKey(gateProId))
             {
                 Debuger.LogError("InitSortData gatepro not found, gatePro = " + gateProId );
+                gateRows.Add(null);
                 continue;
             }
             tId++;
             sortGateData.mSortId = tId;
             sortGateData.mGatePro = Singleton<UserDataManager>.Instance.downLoadDataManager.gateProList[gateProId];
             mSortGateData.Add(sortGateData);
+            gateRows.Add(sortGateData);
         }
 
         // Ranks are assigned 1..n after sorting, so they follow score order rather than packet
@@ -298,12 +303,15 @@ public class SortDataManager
         otherListCount = br.ReadInt32();
         for (int i = 0; i < otherListCount; i++)
         {
-            // The gate list can be shorter than the server's count because rows with unknown gates
-            // were dropped; each value is still read so the reader stays aligned.
+            // Value i belongs to the server's gate row i. A dropped row's value is still read so
+            // the reader stays aligned.
             int vipLv = br.ReadInt32();
-            if (i < mSortGateData.Count)
+            if (i < gateRows.Count)
             {
-                mSortGateData[i].tVipLv = vipLv;
+                if (gateRows[i] != null)
+                {
+                    gateRows[i].tVipLv = vipLv;
+                }
             }
             else
             {

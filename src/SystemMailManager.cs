@@ -163,10 +163,10 @@ public class SystemMailManager
 
     public bool SystemMailOpen(SystemMail p)
     {
-        // Table mails send 1601 with the row id. Other mails send tTime, using 1609 for
-        // custom-reward mails and 1604 otherwise. Returns false without sending when the mail is
-        // already open.
-        if (mSystemMailList.ContainsKey(p.tSystemMailProId))
+        // Table mails send 1601 with the row id. GM mails send tTime, using 1609 for
+        // custom-reward mails and 1604 otherwise, even when their row id is also a table mail's.
+        // Returns false without sending when the mail is already open.
+        if (!p.mIsGm && mSystemMailList.ContainsKey(p.tSystemMailProId))
         {
             if (p.tIsOpen == 1)
             {

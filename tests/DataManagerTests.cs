@@ -72,7 +72,7 @@ public class DataManagerTests
             new SystemMailPro { tId = 103, tDesc = "Event", tIsNeedShowActivities = true }, new SystemMailPro { tId = 201, tDesc = "Maintenance" } })
             Tables.mSystemMailProList[row.tId] = row;
         Host.Push(Opcodes.SYSTEM_MAIL_INIT, 4, 101, 0, 7, 3, 102, 0, 0, 0, 103, 0, 0, 0, 104, 0, 0, 0);
-        Host.Push(Opcodes.GM_SYSTEM_MAIL_INIT, 2, 5000, 201, "", 0, 6000, 201, "Server text", 0);
+        Host.Push(Opcodes.GM_SYSTEM_MAIL_INIT, 2, 5000, 201, "", 0, 6000, 102, "Server text", 0);
         Host.Push(Opcodes.GM_REWARD_MAIL_INIT, 1, 5500, 0, "Gift", "For you", 2,
             (int)TableType.TABLE_TYPE_GEM, 8, 1, 0, (int)TableType.TABLE_TYPE_ATTR, (int)A.ATTR_GOLD, 50, 0);
         Host.Push(Opcodes.SYSTEM_MAIL_CHANGE_PRO, 2, 999, "Lost", 102, "Welcome back");
@@ -86,7 +86,7 @@ public class DataManagerTests
         SystemMailManager mail = LoadMails();
         List<SystemMail> list = mail.GetSystemMailList();
         Assert.Equal(new[] { 6000, 5500, 5000, 0, 0, 0 }, list.ConvertAll(m => m.tTime));
-        Assert.Equal(new[] { 201, 5500, 201, 103, 102, 101 }, list.ConvertAll(m => m.tSystemMailProId));
+        Assert.Equal(new[] { 102, 5500, 201, 103, 102, 101 }, list.ConvertAll(m => m.tSystemMailProId));
         Assert.Equal(new[] { "Server text", "For you", "Maintenance", "Event", "Welcome back", "You ranked 3" },
             list.ConvertAll(m => m.GetDesc()));
         Assert.Same(Tables.mRuleRewardProList[7].mRewardGoodProList, list[5].GetRewardGoodProList());

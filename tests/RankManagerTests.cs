@@ -67,9 +67,11 @@ public class RankManagerTests
         Assert.Equal("Chapter 2 Stage 3", gates[0].gateLab.text);
 
         Host.Click(rank.toggle3);
+        Host.Click(rank.toggle3);
         Host.Click(rank.toggle4);
         Host.Frames(5);
-        Assert.Equal(new[] { Opcodes.SORT_INTO, Opcodes.SORT_PAY_SUM, Opcodes.SORT_GOLD_USE }, Host.Sent());
+        Assert.Equal(new[] { Opcodes.SORT_INTO, Opcodes.SORT_PAY_SUM, Opcodes.SORT_PAY_SUM, Opcodes.SORT_GOLD_USE }, Host.Sent());
+        Assert.Equal(2, Rows<CObjScript>(rank.cGrid).Count);
         Assert.Equal("600", Rows<CObjScript>(rank.cGrid)[0].payLab.text);
         Assert.Equal("My total top-up: 300", rank.rechargeTipLab.text);
         Assert.Single(Rows<XObjScript>(rank.xGrid));
@@ -149,6 +151,7 @@ public class RankManagerTests
             0, 3, 7, 8, 9, 1, 6, 1, 1, "e", 2, 40, 3, 0, 0, 0, "");
         Assert.Equal(new[] { 2, 3 }, sort.mSortGateData.ConvertAll(g => g.mUserId));
         Assert.Equal(new[] { 1, 2 }, sort.mSortGateData.ConvertAll(g => g.mSortId));
+        Assert.Equal(new[] { 8, 9 }, sort.mSortGateData.ConvertAll(g => g.tVipLv));
         Assert.Equal(6, sort.mSortBattleEffectList[0].tVipLv);
         Assert.Equal(40, sort.mSortHeroScoreList[0].tHeroScore);
         Assert.Equal("Ch. 2-2", sort.mSortGateData[1].GetGateChapterStr_Cwc());
