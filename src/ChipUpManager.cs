@@ -495,14 +495,14 @@ public class ChipUpManager : MonoBehaviour
 
     /// <summary>
     /// Adds 0.02 every 0.02 s. At 1 it wraps to 0 and raises barLevel until it reaches level, then
-    /// fills to value. E.g. 0.5 at star 2 to 0.3 at star 3 is 25 + 15 steps, about 0.8 s. Does
-    /// nothing once barLevel is 6.
+    /// fills to value. E.g. 0.5 at star 2 to 0.3 at star 3 is 25 + 15 steps, about 0.8 s. Once
+    /// barLevel is 6, the top star, it shows value (a full bar) at once.
     /// </summary>
     IEnumerator AddProgress(float value, int level)
     {
         if (barLevel == 6)
         {
-
+            bar.value = value;
         }
         else if (barLevel < level)
         {

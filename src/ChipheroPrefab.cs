@@ -32,10 +32,11 @@ public class ChipheroPrefab : MonoBehaviour
     {
         this.data = data;
 
-        // A missing hero is only logged. The lines below still read data.
+        // A missing hero is logged and leaves the card as it was.
         if (data == null)
         {
             Debuger.LogError("is empty");
+            return;
         }
 
         KitBagAtlasManager.Instance.SetSprite(heroHead, data.heroPro.GetImg());

@@ -37,9 +37,9 @@ public class CityTipsScript : MonoBehaviour
     private void GoAttack(GameObject sender)
     {
         // The target changes to the player's country on the client at once, with no server reply
-        // awaited.
+        // awaited. Its sprite is the country's: "wei01", "shu01" or "wu01".
         CountryWarManager.instance.cityBtns[mOtherCity.id - 1].country = mMycity.country;
-        CountryWarManager.instance.cityBtns[mOtherCity.id - 1].img.spriteName = "wu01";
+        CountryWarManager.instance.cityBtns[mOtherCity.id - 1].img.spriteName = mMycity.country.ToString().ToLower() + "01";
         CountryWarManager.instance.playPos = mOtherCity.id;
         CountryWarManager.instance.ShowMoveTips();
         this.gameObject.SetActive(false);

@@ -38,13 +38,12 @@ public class DebrisChangeManager : MonoBehaviour
         KitBagAtlasManager.Instance.SetSprite(heroSprite, mChipPro.mSecretShopPro.mRewardGoodPro.mCard.GetImg());
         heroName.text = mChipPro.mSecretShopPro.mRewardGoodPro.mCard.GetName();
         // Costs are keyed by the next exchange number. Example: 2 exchanges made today selects row
-        // 3.
+        // 3. Past the last row (rows 1..n), the last row's cost applies.
         int num = Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_DAILY_CHIP_EXCHANGE_NUM);
-        // With no row for num + 1, numPro keeps the value from the previous Init, or null on the
-        // first call.
-        if (Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic.ContainsKey(num+1))
+        int row = System.Math.Min(num + 1, Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic.Count);
+        if (Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic.ContainsKey(row))
         {
-            numPro = Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic[num + 1];
+            numPro = Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic[row];
         }
 
         priceLab.text = LabelDescManager.GetStr("DebrisChangeManager_Init_priceLab") + " " + numPro.tCostContribution.ToString();

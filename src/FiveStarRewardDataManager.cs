@@ -78,7 +78,7 @@ public class FiveStarRewardDataManager
 			return Singleton<UserDataManager>.Instance.downLoadDataManager.mRuleRewardProList[rewardId];
 		}
 		Debug.LogError("GetRuleRewardPro rewardId not found, rewardId = " + rewardId);
-		return Singleton<UserDataManager>.Instance.downLoadDataManager.mRuleRewardProList[rewardId];
+		return null;
 
     }
 	//获取打开的链接 地址

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Detail popup for one guild member. OnEnable rebuilds the hero grid every time, and rebuilds the
-/// action buttons once a user has been stored.
+/// Detail popup for one guild member. Once a user has been stored, OnEnable rebuilds the hero grid
+/// and the action buttons.
 /// </summary>
 public class GuildMemberDetail : MonoBehaviour
 {
@@ -228,9 +228,9 @@ public class GuildMemberDetail : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
-		Init();
         if (user != null)
         {
+            Init();
             SetName();
         }
         PacketManager.OnReceiveEvent += OnReceive;

@@ -18,14 +18,19 @@ public class GuildSetting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The panel hides before sending. If the level field is empty or not a number, int.Parse
-	/// throws and no request goes out.
+	/// The panel hides before sending. If the level field is empty or not a number, the panel
+	/// stays open with the edits and no request goes out.
 	/// </summary>
 	void Click()
 	{
+		int lvLimit;
+		if (!int.TryParse(lv.value, out lvLimit))
+		{
+			return;
+		}
 		gameObject.SetActive(false);
 		Debuger.Log(GetIndex());
-		Singleton<SendPacket>.Instance.LEAGUE_SET_CHANGE(Annoucement.value,(LeagueEnterConditionEnum)GetIndex(),int.Parse(lv.value));
+		Singleton<SendPacket>.Instance.LEAGUE_SET_CHANGE(Annoucement.value,(LeagueEnterConditionEnum)GetIndex(),lvLimit);
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ public class HeroEvolveList : MonoBehaviour {
     /// </summary>
     void Select(GameObject go)
     {
-        heroEvolveManager.ShowStep1(new GameObject());
+        heroEvolveManager.ShowStep1(go);
         GetSelectNum();
     }
 

@@ -21,11 +21,12 @@ public class ActivityTests : IDisposable
     {
         CountryWarManager map = Open<CountryWarManager>("CountryWarManager");
         Assert.Equal(map.cityBtns[6].transform.position, map.moveObj.transform.position);
+        map.playPos = 1;
         Host.Click("CountryWarManager/city4");
         Host.Frame();
         Assert.True(Host.Click("CountryWarManager/tips/attackBtn"));
-        Assert.Equal(CityManager.Country.wu, map.cityBtns[3].country);
-        Assert.Equal("wu01", map.cityBtns[3].img.spriteName);
+        Assert.Equal(CityManager.Country.Wei, map.cityBtns[3].country);
+        Assert.Equal("wei01", map.cityBtns[3].img.spriteName);
         Assert.Equal(4, map.playPos);
         Assert.Equal(map.cityBtns[3].transform.position, map.moveObj.transform.position);
         Assert.False(map.tips.activeSelf);

@@ -213,6 +213,8 @@ public class DataManagerTests
         Assert.True(five.IsNeedShowFiveStar());
         Assert.Same(Tables.mRuleRewardProList[7], five.GetRuleRewardPro());
         Assert.Equal(new object[] { status, canGet }, new object[] { five.GetFiveStarRewardStatus(), five.CanGetReward() });
+        Tables.mRuleRewardProList.Remove(7);
+        Assert.Null(five.GetRuleRewardPro());
     }
 
     [Theory]

@@ -69,6 +69,16 @@ public class GuildTests
         Assert.Equal(3, League.mLeagueUserList.Count);
     }
 
+    [Fact]
+    public void ATroopReplyBeforeAnyMemberOpensAnEmptyDetail()
+    {
+        GuildMemberDetail detail = Scenes.Open("MemberPrefab").GetComponent<GuildManager>().Detail;
+        Host.Push(Opcodes.LEAGUE_USER_TROOP, 103, 1, 1, 103, 25, 2500);
+        Host.Frames(2);
+        Assert.True(detail.gameObject.activeSelf);
+        Assert.Equal(0, detail.gird.transform.childCount);
+    }
+
     [Theory]
     [InlineData(2001, 1001, "Ann", "")]
     [InlineData(1001, 2001, "Ann", "up down kick")]
@@ -123,17 +133,16 @@ public class GuildTests
             setting.toggles[i].value = on[i];
         }
         setting.lv.value = lv;
+        Host.Click("GuildSetting/btn");
         if (condition < 0)
         {
-            Assert.Throws<FormatException>(() => Host.Click("GuildSetting/btn"));
             Assert.Empty(GameServer.Requests);
         }
         else
         {
-            Host.Click("GuildSetting/btn");
             Assert.Equal(Host.Packet(Opcodes.LEAGUE_SET_CHANGE, "Guild war on Friday", (LeagueEnterConditionEnum)condition, 7), LastRequest());
         }
-        Assert.False(setting.gameObject.activeSelf);
+        Assert.Equal(condition < 0, setting.gameObject.activeSelf);
     }
 
     [Fact]
@@ -172,20 +181,14 @@ public class GuildTests
     }
 
     [Fact]
-    public void ShardDetailWithoutAPriceRowKeepsThePreviousRowOrFailsOnTheFirst()
+    public void ShardDetailPastThePriceTableUsesTheLastRow()
     {
         DebrisUpManager debris = Scenes.Open("DebrisData").GetComponent<DebrisUpManager>();
         Host.Frames(2);
-        UserAttr attr = Singleton<UserDataManager>.Instance.mUserAttr;
-        attr.SetAttr(AttrType.ATTR_DAILY_CHIP_EXCHANGE_NUM, 3);
-        Assert.Throws<NullReferenceException>(() => Host.Click("DebrisUpManager/grid/entry0"));
-        attr.SetAttr(AttrType.ATTR_DAILY_CHIP_EXCHANGE_NUM, 2);
+        Singleton<UserDataManager>.Instance.mUserAttr.SetAttr(AttrType.ATTR_DAILY_CHIP_EXCHANGE_NUM, 5);
         Host.Click("DebrisUpManager/grid/entry0");
         Assert.Equal("Cost: 40", debris.debrisChangeManager.priceLab.text);
-        attr.SetAttr(AttrType.ATTR_DAILY_CHIP_EXCHANGE_NUM, 3);
-        Host.Click("DebrisUpManager/grid/entry1");
-        Assert.Equal("Cost: 40", debris.debrisChangeManager.priceLab.text);
-        Assert.Equal("Exchanges today: 3", debris.debrisChangeManager.contributionTimes.text);
+        Assert.Equal("Exchanges today: 5", debris.debrisChangeManager.contributionTimes.text);
         Assert.Equal("x3", debris.overNumLab.text);
     }
 }
