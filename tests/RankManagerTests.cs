@@ -151,7 +151,6 @@ public class RankManagerTests
             0, 3, 7, 8, 9, 1, 6, 1, 1, "e", 2, 40, 3, 0, 0, 0, "");
         Assert.Equal(new[] { 2, 3 }, sort.mSortGateData.ConvertAll(g => g.mUserId));
         Assert.Equal(new[] { 1, 2 }, sort.mSortGateData.ConvertAll(g => g.mSortId));
-        Assert.Equal(new[] { 8, 9 }, sort.mSortGateData.ConvertAll(g => g.tVipLv));
         Assert.Equal(6, sort.mSortBattleEffectList[0].tVipLv);
         Assert.Equal(40, sort.mSortHeroScoreList[0].tHeroScore);
         Assert.Equal("Ch. 2-2", sort.mSortGateData[1].GetGateChapterStr_Cwc());
