@@ -175,7 +175,7 @@ public class FairArenaManager : MonoBehaviour {
         ///进入战斗前判断
         ///是否满足进入条件
         #region 每日赛
-        if (FairArenaProType() == 1)
+        if (FairArenaProType() == (int)FairArenaProTypeEnum.FairArenaProTypeEnumDaily)
         {
             // Daily format: entry depends only on the player's level. The check is >=, so reaching
             // tEnterLv exactly is enough.
@@ -195,7 +195,7 @@ public class FairArenaManager : MonoBehaviour {
         #region 指定时间赛
         // Timed format: only the stored mIsCanEnterBattle flag decides, and level is not checked.
         // For any value other than 1 or 2, neither branch runs and the click does nothing.
-        if (FairArenaProType() == 2)
+        if (FairArenaProType() == (int)FairArenaProTypeEnum.FairArenaProTypeEnumWeekday)
         {
             bool enterBattle = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mIsCanEnterBattle;
             if (enterBattle)

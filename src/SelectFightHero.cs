@@ -98,7 +98,7 @@ public class SelectFightHero : MonoBehaviour {
         }
         // This runs after the hero branch, so a locked view status disables both skill buttons
         // even when a hero is seated. A status of 0 is treated like Free.
-        if (mStatus != FairArenaViewStatusEnum.FairArenaViewStatusEnumFree && mStatus != 0)
+        if (mStatus != FairArenaViewStatusEnum.FairArenaViewStatusEnumFree && mStatus != FairArenaViewStatusEnum.FairArenaViewStatusEnumNone)
         {
             skill1.GetComponent<UIButton>().isEnabled = false;
             skill2.GetComponent<UIButton>().isEnabled = false;

@@ -175,7 +175,7 @@ public class SystemMailManager
             // The flag is set before sending, so a repeated call returns false and does not send
             // again.
             p.tIsOpen = 1;
-            Singleton<SendPacket>.Instance.SendPacketData(new object[] { (short)1601, p.mSystemMailPro.tId });
+            Singleton<SendPacket>.Instance.SendPacketData(new object[] { (short)Opcodes.SYSTEM_MAIL_GET_REWARD, p.mSystemMailPro.tId });
             return true;
         }
         else
@@ -187,11 +187,11 @@ public class SystemMailManager
             p.tIsOpen = 1;
 			if (p.mIsCustomReward) 
 			{
-				Singleton<SendPacket>.Instance.SendPacketData(new object[] { (short)1609, p.tTime });
+				Singleton<SendPacket>.Instance.SendPacketData(new object[] { (short)Opcodes.SYSTEM_CUSTOM_REWARD_MAIL_REMOVE, p.tTime });
 			}
 			else
 			{
-				Singleton<SendPacket>.Instance.SendPacketData(new object[] { (short)1604, p.tTime });
+				Singleton<SendPacket>.Instance.SendPacketData(new object[] { (short)Opcodes.SYSTEM_GM_REMOVE, p.tTime });
 			}
             return true;
         }
