@@ -170,7 +170,7 @@ public class ArenaDataManager {
     /// 领取奖励倒计时
     /// </summary>
     /// <returns></returns>
-    public int GetRewardCoundDown()
+    public int GetRewardCountDown()
     {
         // Needs selfArenaShowData to have been set by InitArenaShowData; before that it is null.
         return TimeManager.GetFitureSyn(selfArenaShowData.mRewardCd);
@@ -180,7 +180,7 @@ public class ArenaDataManager {
     /// 挑战次数倒计时
     /// </summary>
     /// <returns></returns>
-    public int GetAtkCdCoundDown()
+    public int GetAtkCdCountDown()
     {
         return TimeManager.GetFitureSyn(mArenaAtkNumCd);
     }

@@ -27,7 +27,7 @@ public class BoxShow : MonoBehaviour
     {
         animator.enabled = true;
         animator.Play("OpenBox");
-        StartCoroutine(DestoryThis());
+        StartCoroutine(DestroyThis());
     }
 
     /// <summary>
@@ -40,7 +40,7 @@ public class BoxShow : MonoBehaviour
         KitBagAtlasManager.Instance.SetSprite(sprite, spriteName);
     }
 
-    IEnumerator DestoryThis()
+    IEnumerator DestroyThis()
     {
         // playEnd is optional and fires 1.15 s after the coroutine starts.
         yield return new WaitForSeconds(1.15f);

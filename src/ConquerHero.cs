@@ -41,7 +41,7 @@ public class ConquerHero : MonoBehaviour
     /// <summary>
     /// 选择英雄代理  传进去的代理
     /// </summary>
-    private Action<HeroPro> selectHeroActon;
+    private Action<HeroPro> selectHeroAction;
 
     // Use this for initialization
     void Start()
@@ -64,10 +64,10 @@ public class ConquerHero : MonoBehaviour
 
         obj.GetComponent<heroInformation>().giveUpBtn.SetActive(true);
         //数值赋予
-        obj.GetComponent<heroInformation>().Init(heroPro, selectHeroActon);
+        obj.GetComponent<heroInformation>().Init(heroPro, selectHeroAction);
     }
 
-    public void Init(IllustrationsData data, Action<HeroPro> selectHeroActon)
+    public void Init(IllustrationsData data, Action<HeroPro> selectHeroAction)
     {
         heroData = data;
 
@@ -81,7 +81,7 @@ public class ConquerHero : MonoBehaviour
         });
 
         this.heroPro = mHeroPro;
-        this.selectHeroActon = selectHeroActon;
+        this.selectHeroAction = selectHeroAction;
 
         heroName.text = heroPro.tName;
         lockSpr.gameObject.SetActive(false);

@@ -96,7 +96,7 @@ public class CountryWarManager : MonoBehaviour
         moveObj.transform.position = cityBtns[playPos - 1].transform.position;
     }
 
-    private void CloseTips(GameObject sneder)
+    private void CloseTips(GameObject sender)
     {
         tips.SetActive(false);
     }

@@ -11,7 +11,7 @@ public class DailyRefreshManager
     /// Once the refresh time has passed, moves it on by whole days past now and zeroes the per-day counts the
     /// client holds.
     /// </summary>
-    public void DaiyRefresh()
+    public void DailyRefresh()
     {
         int now = TimeManager.GetEpochSyn();
         if (tDailyTimeRefresh <= 0 || now < tDailyTimeRefresh)

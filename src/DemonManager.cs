@@ -47,10 +47,10 @@ public class DemonManager : MonoBehaviour
 
         PlotManager.Instance.titleLabel.text = string.Empty;
         titleLab.text = nameLab;
-        int costMusle = activityDevilShowData.mActivityDevilPro.mElitePro.tCostMuscle;
-        oneStartLabel.text = string.Format(LabelDescManager.GetStr("Resources_PopView_Lobby@DemonPanel_GrayBagd_EnterBtn_Label"),costMusle);
+        int costMuscle = activityDevilShowData.mActivityDevilPro.mElitePro.tCostMuscle;
+        oneStartLabel.text = string.Format(LabelDescManager.GetStr("Resources_PopView_Lobby@DemonPanel_GrayBagd_EnterBtn_Label"),costMuscle);
         // Double entry costs twice the stamina, matching devilMuti = 2 in GameStartDouble.
-        doubleStartLabel.text = string.Format(LabelDescManager.GetStr("Resources_PopView_Lobby@DemonPanel_GrayBagd_DoubleEnterBtn_Label"), costMusle*2);
+        doubleStartLabel.text = string.Format(LabelDescManager.GetStr("Resources_PopView_Lobby@DemonPanel_GrayBagd_DoubleEnterBtn_Label"), costMuscle*2);
     }
 
     IEnumerator ShowCountDown()

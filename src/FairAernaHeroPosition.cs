@@ -56,7 +56,7 @@ public class FairAernaHeroPosition : MonoBehaviour
     /// <summary>
     /// 英雄阵型类
     /// </summary>
-    public FairArenaTroopSeat mSteat;
+    public FairArenaTroopSeat mSeat;
     // Use this for initialization
     void Start()
     {
@@ -79,7 +79,7 @@ public class FairAernaHeroPosition : MonoBehaviour
         // The seat is stored before the refresh because UpdateHero reads its id. It must be
         // non-null whenever heroPro is.
         this.heroPro = heroPro;
-        mSteat = mSeat;
+        this.mSeat = mSeat;
         UpdateHero();
 
     }
@@ -119,7 +119,7 @@ public class FairAernaHeroPosition : MonoBehaviour
             lvSpr.spriteName = "024";
             heroLv.text = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaProData.tHeroLv.ToString();
             // Taken from the seat, not the hero, and it is what the target marker tests.
-            heroId = mSteat.tId;
+            heroId = mSeat.tId;
 
 
             if (mubiaoSpr != null)

@@ -128,7 +128,7 @@ public class FairArenaDataManager
 	//敌方用户id
 	public int tEnemyUserId = 0;
 	//敌人昵称
-	public string tEnemyNIckName;
+	public string tEnemyNickName;
 	//开启对战倒计时 ms
 	public int tStartBattleCountDown = 0;
 	//生命值
@@ -513,8 +513,8 @@ public class FairArenaDataManager
 	public void InitEnemyFairArenaUserData(BinaryReader br)
 	{
 		tEnemyUserId = br.ReadInt32();
-		tEnemyNIckName = Singleton<PacketManager>.Instance.GetString(br);
-		Debug.LogError("InitEnemyFairArenaUserData enemyUserId = " + tEnemyUserId + " tEnemyNIckName = " + tEnemyNIckName);
+		tEnemyNickName = Singleton<PacketManager>.Instance.GetString(br);
+		Debug.LogError("InitEnemyFairArenaUserData enemyUserId = " + tEnemyUserId + " tEnemyNickName = " + tEnemyNickName);
 	}
 
 	public void InitProData(BinaryReader br)
@@ -567,7 +567,7 @@ public class FairArenaDataManager
 	}
 
 	//--竞技场当前排名
-	public void InitFairArenaTodayRankd(BinaryReader br)
+	public void InitFairArenaTodayRank(BinaryReader br)
 	{
 
 		// The rank list is rebuilt from each packet rather than merged.

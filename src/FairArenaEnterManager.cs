@@ -115,11 +115,11 @@ public class FairArenaEnterManager : MonoBehaviour
         // its callback.
         if (GlobalModule.Instance.IsGoldEnough(cost))
         {
-            GlobalModule.Instance.ShowTips(str, EntrueBuy);
+            GlobalModule.Instance.ShowTips(str, EnsureBuy);
         }
     }
 
-    void EntrueBuy()
+    void EnsureBuy()
     {
         Singleton<SendPacket>.Instance.FAIR_ARENA_BUY_LIFE();
     }
@@ -370,7 +370,7 @@ public class FairArenaEnterManager : MonoBehaviour
             // Once an opponent exists, the fight button replaces the match button.
             fightBtn.SetActive(true);
             eLineUpSetBun.SetActive(false);
-            enemyName.text = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyNIckName;
+            enemyName.text = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyNickName;
             int matchHero = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaProData.tMatchNeedHero;
             int i = 0;
             //大于matchHero不显示英雄
@@ -417,7 +417,7 @@ public class FairArenaEnterManager : MonoBehaviour
             case Opcodes.FAIR_ARENA_ENTER_BATTLE:
                 {
                     GlobalModule.Instance.playerFightingWith = FightingWith.FairArena;
-                    GlobalModule.Instance.fightingTargetUserNickName = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyNIckName;
+                    GlobalModule.Instance.fightingTargetUserNickName = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyNickName;
                     GlobalModule.Instance.fightingTargetUserId = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyUserId;
                     GlobalModule.Instance.LoadLevel("Fighting");
                     break;

@@ -506,7 +506,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
             case Opcodes.FAIR_ARENA_ENTER_BATTLE:
                 {
                     GlobalModule.Instance.playerFightingWith = FightingWith.FairArena;
-                    GlobalModule.Instance.fightingTargetUserNickName = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyNIckName;
+                    GlobalModule.Instance.fightingTargetUserNickName = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyNickName;
                     GlobalModule.Instance.fightingTargetUserId = Singleton<UserDataManager>.Instance.mFairArenaDataManager.tEnemyUserId;
                     GlobalModule.Instance.LoadLevel("Fighting");
                     break;

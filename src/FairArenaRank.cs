@@ -38,10 +38,10 @@ public class FairArenaRank : MonoBehaviour {
         // FAIR_ARENA_TODAY_RANK_GET arrives.
         Singleton<SendPacket>.Instance.FAIR_ARENA_TODAY_RANK_GET();
         UIEventListener.Get(closeBtn).onClick += Close;
-        UIEventListener.Get(rewardBtn).onClick += RewadListShow;
+        UIEventListener.Get(rewardBtn).onClick += RewardListShow;
     }
 
-    void RewadListShow(GameObject go)
+    void RewardListShow(GameObject go)
     {
         // Opened as a child of this panel and filled right after creation.
         GameObject obj = PopViewManager.CreateChildPopPanel(PopViewEnum.Lobby_FairRewardPanel, this.transform);

@@ -101,9 +101,9 @@ public class FairReportManager : MonoBehaviour {
     {
         report.Clear();
         List<FairArenaBattleReport> totalFairArenaBattleReportList = new List<FairArenaBattleReport>(Singleton<UserDataManager>.Instance.mFairArenaDataManager.mTotalFairArenaBattleReportList);
-        List<FairArenaBattleReport> personFairArenaBattleReportLsit = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mPersonFairArenaBattleReportList;
+        List<FairArenaBattleReport> personFairArenaBattleReportList = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mPersonFairArenaBattleReportList;
         // The all tab shows total and personal reports together, sorted by tId.
-        totalFairArenaBattleReportList.AddRange(personFairArenaBattleReportLsit);
+        totalFairArenaBattleReportList.AddRange(personFairArenaBattleReportList);
         mAllReport = totalFairArenaBattleReportList;
         totalFairArenaBattleReportList.Sort(SortAllReport);
 
@@ -152,11 +152,11 @@ public class FairReportManager : MonoBehaviour {
     {
         report.Clear();
         // Personal reports are shown in list order, with no sorting or cap.
-        List<FairArenaBattleReport> mPersonFairArenaBattleReportLsit = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mPersonFairArenaBattleReportList;
+        List<FairArenaBattleReport> personFairArenaBattleReportList = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mPersonFairArenaBattleReportList;
         
         int num1 = 0;
         string str =string.Empty;
-        foreach(FairArenaBattleReport temp in mPersonFairArenaBattleReportLsit)
+        foreach(FairArenaBattleReport temp in personFairArenaBattleReportList)
         {
             if(!temp.mNoticeFormatPro.tIsUseServer)
             {

@@ -69,11 +69,11 @@ public class FairShopDataManager
         {
             case 1:
                 //碎片
-                foreach (FairShopPro mFai in mFairShopProList)
+                foreach (FairShopPro mFair in mFairShopProList)
                 {
-                    if (mFai.tLabel==1)
+                    if (mFair.tLabel==1)
                     {
-                        mFairShopPro.Add(mFai);
+                        mFairShopPro.Add(mFair);
                     }
                 }
                 break;

@@ -23,11 +23,11 @@ public class FiveStarRewardDataManager
 	//是否可以风领取奖励
 	public bool CanGetReward()
     {
-		FiveStarRewardStatus thiveStarRewardStatus = GetFiveStarRewardStatus();
+		FiveStarRewardStatus fiveStarRewardStatus = GetFiveStarRewardStatus();
 
 
 		// Only the countdown state can grant the reward, and only once GetCount reaches 0 or less.
-		switch (thiveStarRewardStatus)
+		switch (fiveStarRewardStatus)
 		{
 		case FiveStarRewardStatus.FiveStarRewardStatusHasGetReward:
 			return false;
@@ -51,20 +51,20 @@ public class FiveStarRewardDataManager
     {
 
 		// This default covers negative values, meaning the reward was already claimed.
-		FiveStarRewardStatus thiveStarRewardStatus = FiveStarRewardStatus.FiveStarRewardStatusHasGetReward;
+		FiveStarRewardStatus fiveStarRewardStatus = FiveStarRewardStatus.FiveStarRewardStatusHasGetReward;
 		if (tFiveStarGetRewardCd == 0)
 		{
 			//未开始领取
-			thiveStarRewardStatus = FiveStarRewardStatus.FiveStarRewardStatusNotKick;
+			fiveStarRewardStatus = FiveStarRewardStatus.FiveStarRewardStatusNotKick;
 		}
 		else if (tFiveStarGetRewardCd > 0)
 		{
 			//倒计时
-			thiveStarRewardStatus = FiveStarRewardStatus.FiveStarRewardStatusCountDown;
+			fiveStarRewardStatus = FiveStarRewardStatus.FiveStarRewardStatusCountDown;
 		}
 
 
-		return thiveStarRewardStatus;
+		return fiveStarRewardStatus;
     }
 
 

@@ -105,7 +105,7 @@ public class PacketManager
                 user.mSortDataManager.SortPaySumInit(br);
                 break;
             case Opcodes.SORT_GOLD_USE:
-                user.mSortDataManager.SortGolseUseInit(br);
+                user.mSortDataManager.SortGoldUseInit(br);
                 break;
             case Opcodes.SORT_SHOW_PRO_INIT:
                 user.mSortDataManager.SortShowProInit(br);
@@ -175,7 +175,7 @@ public class PacketManager
                 fairArena.InitFairArenaBattleOverMsg(br);
                 break;
             case Opcodes.FAIR_ARENA_TODAY_RANK_GET:
-                fairArena.InitFairArenaTodayRankd(br);
+                fairArena.InitFairArenaTodayRank(br);
                 break;
             case Opcodes.FAIR_ARENA_GET_HALL_RANK:
                 fairArena.InitHallRank(br);

@@ -18,12 +18,12 @@ public class RankManager : MonoBehaviour {
     public UILabel nameLab, descLab,costTipLab,rechargeTipLab;
     public static RankManager instance;
     public RankShowTroopScript TroopScript;
-    private UIScrollView mScroollView;
+    private UIScrollView mScrollView;
 
     void Awake()
     {
         // Every tab resets this one scroll view, so it is cached once from sGrid's parent.
-        mScroollView = sGrid.transform.parent.GetComponent<UIScrollView>();
+        mScrollView = sGrid.transform.parent.GetComponent<UIScrollView>();
     }
 
     // Use this for initialization
@@ -260,7 +260,7 @@ public class RankManager : MonoBehaviour {
          {
          StartCoroutine(InitRankOfScoreList ());
          }
-         mScroollView.ResetPosition();
+         mScrollView.ResetPosition();
      }
      void ClickToggle1(GameObject sender)
      {
@@ -268,7 +268,7 @@ public class RankManager : MonoBehaviour {
          {
          StartCoroutine(InitRankOfCourseList ());
          }
-         mScroollView.ResetPosition();
+         mScrollView.ResetPosition();
      }
      void ClickToggle2(GameObject sender)
      {
@@ -276,7 +276,7 @@ public class RankManager : MonoBehaviour {
          {
          StartCoroutine(InitSortBattleEffectList ());
          }
-         mScroollView.ResetPosition();
+         mScrollView.ResetPosition();
      }
     void ClickToggle3(GameObject sender)
     {
@@ -287,7 +287,7 @@ public class RankManager : MonoBehaviour {
             // SORT_PAY_SUM arrives.
             Singleton<SendPacket>.Instance.SORT_PAY_SUM();
         }
-        mScroollView.ResetPosition();
+        mScrollView.ResetPosition();
     }
     void ClickToggle4(GameObject sender)
     {
@@ -296,7 +296,7 @@ public class RankManager : MonoBehaviour {
 
             Singleton<SendPacket>.Instance.SORT_GOLD_USE();
         }
-        mScroollView.ResetPosition();
+        mScrollView.ResetPosition();
     }
 
     void GetClose(GameObject sender){

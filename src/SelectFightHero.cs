@@ -36,7 +36,7 @@ public class SelectFightHero : MonoBehaviour {
 
     private HeroPro mHeroPro;
 
-    private System.Action<int> giveHeroActon;
+    private System.Action<int> giveHeroAction;
 
     private int skillSeatId;
     void Start () {

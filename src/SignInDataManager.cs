@@ -59,7 +59,7 @@ public class SignInDataManager
     public List<SignInShowData> GetSignInShowDataList()
     {
         // The daily refresh runs first so the list reflects the current day's state.
-        Singleton<UserDataManager>.Instance.mDailyRefreshManager.DaiyRefresh();
+        Singleton<UserDataManager>.Instance.mDailyRefreshManager.DailyRefresh();
         List<SignInShowData> showDataList = new List<SignInShowData>();
         Dictionary<int, SignInPro>.ValueCollection values = Singleton<UserDataManager>.Instance.downLoadDataManager.mSignInProList.Values;
         foreach (SignInPro tValue in values)
@@ -74,7 +74,7 @@ public class SignInDataManager
     /* VIP 签到列表 */
     public List<VipSignInShowData> GetVipSignInShowDataList()
     {
-        Singleton<UserDataManager>.Instance.mDailyRefreshManager.DaiyRefresh();
+        Singleton<UserDataManager>.Instance.mDailyRefreshManager.DailyRefresh();
         List<VipSignInShowData> showDataList = new List<VipSignInShowData>();
         Dictionary<int, VipSignPro>.ValueCollection values = Singleton<UserDataManager>.Instance.downLoadDataManager.mVipSignProDic.Values;
         foreach (VipSignPro tValue in values)

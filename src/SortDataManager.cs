@@ -362,7 +362,7 @@ public class SortDataManager
     }
 
     /* 金币消耗排行 */
-    public void SortGolseUseInit(BinaryReader br)
+    public void SortGoldUseInit(BinaryReader br)
     {
         mSortGoldUseList.Clear();
 

@@ -43,9 +43,9 @@ public class DataManagerTests
         Assert.Equal(7, arena.mSelfArenaRankId);
         ArenaHero hero = Assert.Single(arena.mArenaShowData[1].mArenaHeroList);
         Assert.Equal(new[] { 2, 6, 2 }, new[] { hero.mSeatId, hero.mHeroLv, hero.mStarLv });
-        Assert.InRange(arena.GetRewardCoundDown(), 98, 100);
+        Assert.InRange(arena.GetRewardCountDown(), 98, 100);
         arena.mArenaAtkNumCd = now - 5;
-        Assert.Equal(0, arena.GetAtkCdCoundDown());
+        Assert.Equal(0, arena.GetAtkCdCountDown());
 
         Tables.mUserAttrProList[A.ATTR_PRESTIGE_SCORE] = new UserAttrPro { tName = "Prestige" };
         Tables.mArenaExchangeProList[1] = new ArenaExchangePro { tDesc = "Silver pack" };

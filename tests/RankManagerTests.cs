@@ -163,7 +163,7 @@ public class RankManagerTests
         SortDataManager sort = Singleton<UserDataManager>.Instance.mSortDataManager;
         object[] body = { 1, 7, 4, 20, 900, 55, "x", 0, 0, 0, 12, 34 };
         sort.SortPaySumInit(new BinaryReader(new MemoryStream(SendPacket.ToBytes(body))));
-        sort.SortGolseUseInit(new BinaryReader(new MemoryStream(SendPacket.ToBytes(body))));
+        sort.SortGoldUseInit(new BinaryReader(new MemoryStream(SendPacket.ToBytes(body))));
         Assert.Equal(4, sort.mSortPaySumList[0].mSortId);
         Assert.Equal(55, sort.mSortPaySumList[0].tPaySumNum);
         Assert.Equal("x", sort.mSortGoldUseList[0].mNickName);
