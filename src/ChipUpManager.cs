@@ -78,13 +78,13 @@ public class ChipUpManager : MonoBehaviour
     public bool isFull = false;
 
     /// <summary>
-    /// i is the experience the current star step needs, the bar's denominator. j is the experience
-    /// gained inside that step. Both are 1 at full star, and ChipUpPrefab uses i - j to cap each
-    /// click.
+    /// stepNeedExp is the experience the current star step needs, the bar's denominator. stepExp is
+    /// the experience gained inside that step. Both are 1 at full star, and ChipUpPrefab uses
+    /// stepNeedExp - stepExp to cap each click.
     /// </summary>
-    public int i;
+    public int stepNeedExp;
 
-    public int j;
+    public int stepExp;
 
     /// <summary>
     /// Star level the bar currently shows. While an animation runs it can lag behind the real
@@ -416,8 +416,8 @@ public class ChipUpManager : MonoBehaviour
 
         InitStar(level);
 
-        i = 0;
-        j = 0;
+        stepNeedExp = 0;
+        stepExp = 0;
 
         if (level > 0)
         {
@@ -426,7 +426,7 @@ public class ChipUpManager : MonoBehaviour
             {
               
                 //满级经验设置为1
-                j = i = 1;
+                stepExp = stepNeedExp = 1;
                 isFull = true ;
             }
             else
@@ -435,31 +435,31 @@ public class ChipUpManager : MonoBehaviour
                 // Need comes from the entry for level + 1, progress from the total minus
                 // GetAllExperience(level). E.g. total 250 and GetAllExperience(2) of 200 against a
                 // need of 150 shows 50/150.
-                i = Singleton<UserDataManager>.Instance.downLoadDataManager.mOfficerStarProList[(level + 1)].tUplvNeedExp;
-                j = data.tStarExp + OfficerStarPro.GetAllExperience((data.mOfficerStarPro != null) ? data.mOfficerStarPro.tId : 0) + Experience - OfficerStarPro.GetAllExperience(level);
+                stepNeedExp = Singleton<UserDataManager>.Instance.downLoadDataManager.mOfficerStarProList[(level + 1)].tUplvNeedExp;
+                stepExp = data.tStarExp + OfficerStarPro.GetAllExperience((data.mOfficerStarPro != null) ? data.mOfficerStarPro.tId : 0) + Experience - OfficerStarPro.GetAllExperience(level);
             }
         }
         else
         {
             // Below star 1 the whole total counts toward the first step.
-            i = Singleton<UserDataManager>.Instance.downLoadDataManager.mOfficerStarProList[1].tUplvNeedExp;
-            j = data.tStarExp + OfficerStarPro.GetAllExperience((data.mOfficerStarPro != null) ? data.mOfficerStarPro.tId : 0) + Experience;
+            stepNeedExp = Singleton<UserDataManager>.Instance.downLoadDataManager.mOfficerStarProList[1].tUplvNeedExp;
+            stepExp = data.tStarExp + OfficerStarPro.GetAllExperience((data.mOfficerStarPro != null) ? data.mOfficerStarPro.tId : 0) + Experience;
         }
 
         // The first update after selection sets the bar directly and syncs barLevel. Later updates
         // animate.
         if (isFirst)
         {
-            bar.value = 1f * j / i;
+            bar.value = 1f * stepExp / stepNeedExp;
             isFirst = false;
             barLevel = level;
         }
         else
         {
-            FreshProgress(1f * j / i, level);
+            FreshProgress(1f * stepExp / stepNeedExp, level);
         }
 
-        barText.text = j + "/" + i;
+        barText.text = stepExp + "/" + stepNeedExp;
 
         // Same formula as Confirm, so the label matches what is charged.
         CostMoney.text = (Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.INT_HERO_UP_STAR_EXP_COST_SLIVER) * Experience).ToString();

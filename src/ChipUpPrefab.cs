@@ -71,8 +71,8 @@ public class ChipUpPrefab : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds up to 10 per click, capped by shards left and by i - j. E.g. 25 owned with 20 queued
-    /// adds 5. At full star i - j is 0, so only the tip appears.
+    /// Adds up to 10 per click, capped by shards left and by stepNeedExp - stepExp. E.g. 25 owned with 20 queued
+    /// adds 5. At full star stepNeedExp - stepExp is 0, so only the tip appears.
     /// </summary>
     void OnClick()
     {
@@ -91,9 +91,9 @@ public class ChipUpPrefab : MonoBehaviour
         }
 
         // 升星所需碎片数量
-        if (addNum > ChipUpManager.instance.i - ChipUpManager.instance.j)
+        if (addNum > ChipUpManager.instance.stepNeedExp - ChipUpManager.instance.stepExp)
         {
-            addNum = ChipUpManager.instance.i - ChipUpManager.instance.j;
+            addNum = ChipUpManager.instance.stepNeedExp - ChipUpManager.instance.stepExp;
         }
 
         // 是否满级

@@ -59,7 +59,7 @@ public class CountryWarManager : MonoBehaviour
 
     private void TipsShow(GameObject sender)
     {
-        int count = sender.GetComponent<CityManager>().id;
+        int cityId = sender.GetComponent<CityManager>().id;
         // Reloaded from the downloaded data on every click.
         mDistanceDic = Singleton<UserDataManager>.Instance.downLoadDataManager.mCountryWarDistanceDic;
         foreach (CountryWarDistancePro mDistance in mDistanceDic.Values)
@@ -70,10 +70,10 @@ public class CountryWarManager : MonoBehaviour
             {
                 
                 // Moving between two cities of the same country ignores distance.
-                if (mDistance.isCanMove(playPos, count) ||cityBtns[playPos - 1].country==cityBtns[count - 1].country)
+                if (mDistance.isCanMove(playPos, cityId) ||cityBtns[playPos - 1].country==cityBtns[cityId - 1].country)
                 {
                     tips.SetActive(true);
-                    mCityTipsScript.Init(cityBtns[playPos - 1], cityBtns[count - 1]);
+                    mCityTipsScript.Init(cityBtns[playPos - 1], cityBtns[cityId - 1]);
                 }
                 else
                 {                   

@@ -32,12 +32,12 @@ public class DebrisData : MonoBehaviour
         KitBagAtlasManager.Instance.SetSprite(heroSprite, mDebrisPro.mSecretShopPro.mRewardGoodPro.mCard.GetImg());
         //如果是碎片
         //获取后位英雄的名称
-        ItemPro mIPro = mDebrisPro.mSecretShopPro.mRewardGoodPro.mCard as ItemPro;
+        ItemPro itemPro = mDebrisPro.mSecretShopPro.mRewardGoodPro.mCard as ItemPro;
         // Shards linked to a hero show the hero's name, and any other reward shows the card's own
         // name.
-        if (mIPro != null && mIPro.mHeroPro!=null)
+        if (itemPro != null && itemPro.mHeroPro!=null)
         {
-            heroName.text = mIPro.mHeroPro.GetName();
+            heroName.text = itemPro.mHeroPro.GetName();
         }        
         else
         {

@@ -20,7 +20,7 @@ public class EvolveListPosition : MonoBehaviour {
     /// GetSkillPro. Slots from 1 follow mHeroSkillDataList by index, so that list must not be
     /// longer than heroSkill.
     /// </summary>
-    public void Init(HeroData data,bool bl)
+    public void Init(HeroData data,bool check)
     {
         foreach (UISprite spr in heroSkill)
         {
@@ -31,8 +31,8 @@ public class EvolveListPosition : MonoBehaviour {
         heroBack.spriteName = data.heroPro.tColorTypeImg;
         KitBagAtlasManager.Instance.SetSprite(heroHead, data.heroPro.tImgName);
         heroText.text = "LV " +data.tLv+" " +heroData.heroPro.tName;
-        Check.enabled = bl;
-        isChecked = bl;
+        Check.enabled = check;
+        isChecked = check;
         heroSkill[0].spriteName = data.GetSkillPro().tImg;
         for (int i = 1; i < data.mHeroSkillDataManager.mHeroSkillDataList.Count; i++)
         {

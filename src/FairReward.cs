@@ -40,7 +40,7 @@ public class FairReward : MonoBehaviour {
     /// <summary>
     /// 数据结构
     /// </summary>
-    public FairArenaRankRewardPro data5;
+    public FairArenaRankRewardPro rankRewardPro;
     /// <summary>
     /// 回放信息
     /// </summary>
@@ -79,22 +79,22 @@ public class FairReward : MonoBehaviour {
     public void Init(FairArenaRankRewardPro mRewards)
     {
         start.gameObject.SetActive(false);
-        data5 = mRewards;
-        nameLab.text = data5.tTitle;
+        rankRewardPro = mRewards;
+        nameLab.text = rankRewardPro.tTitle;
         // A range starting at 1 shows a single rank. Other ranges show min and max, e.g. 4 and 10.
-        if(data5.tRankMin == 1)
+        if(rankRewardPro.tRankMin == 1)
         {
-            LvLimitLab.text = string.Format(LabelDescManager.GetStr("FairArena_NowYouRank"), data5.tRankMin);
+            LvLimitLab.text = string.Format(LabelDescManager.GetStr("FairArena_NowYouRank"), rankRewardPro.tRankMin);
         }
         else
         {
-            LvLimitLab.text = string.Format(LabelDescManager.GetStr("FairArena_NowYouRankTwo"), data5.tRankMin, data5.tRankMax);
+            LvLimitLab.text = string.Format(LabelDescManager.GetStr("FairArena_NowYouRankTwo"), rankRewardPro.tRankMin, rankRewardPro.tRankMax);
         }
         
-        explanLab.text = data5.tDescForSelf;
+        explanLab.text = rankRewardPro.tDescForSelf;
 
         // DoneSprite and the glow both mark a reward that can be claimed now.
-        if (Singleton<UserDataManager>.Instance.mFairArenaDataManager.IsCanGetReward(data5))
+        if (Singleton<UserDataManager>.Instance.mFairArenaDataManager.IsCanGetReward(rankRewardPro))
         {
             DoneSprite.gameObject.SetActive(true);
             canGetLight.SetActive(true);
@@ -106,7 +106,7 @@ public class FairReward : MonoBehaviour {
         }
 
 
-        List<RewardGoodPro> mRewardgoodList = data5.mRuleRewardPro.mRewardGoodProList;
+        List<RewardGoodPro> mRewardgoodList = rankRewardPro.mRuleRewardPro.mRewardGoodProList;
         // Unity's Destroy takes effect at the end of the frame, so the old children still exist
         // while the new ones are added.
         foreach (Transform child in grid.transform)

@@ -47,16 +47,16 @@ public class HeroEvolveList : MonoBehaviour {
         {
             GameObject obj = NGUITools.AddChild(grid, prefab);
             obj.name = (num++).ToString();
-            EvolveListPosition iii = obj.GetComponent<EvolveListPosition>();
-            iii.heroEvolveList = this;
-            evolveList.Add(iii);
+            EvolveListPosition listPosition = obj.GetComponent<EvolveListPosition>();
+            listPosition.heroEvolveList = this;
+            evolveList.Add(listPosition);
             if (data.mSelectHeroDataList.ContainsKey(heroData.tHeroId))
             {
-                iii.Init(heroData, true);
+                listPosition.Init(heroData, true);
             }
             else
             {
-                iii.Init(heroData, false); 
+                listPosition.Init(heroData, false); 
             }
         }
         grid.GetComponent<UIGrid>().repositionNow = true;
@@ -109,15 +109,15 @@ public class HeroEvolveList : MonoBehaviour {
     /// </summary>
     public  void GetSelectNum()
     {
-        List<int> num = new List<int>();
+        List<int> selectIds = new List<int>();
         foreach (var a in evolveList)
         {
             
             if(a.isChecked)
             {
-                num.Add(a.heroData.tHeroId);
+                selectIds.Add(a.heroData.tHeroId);
             }
         }
-        heroEvolveManager.list = num;
+        heroEvolveManager.list = selectIds;
     }
 }

@@ -21,7 +21,7 @@ public class MonthScript : MonoBehaviour {
     public UILabel myGold;
     public UILabel sysGold;
 
-    private MonthCardStatusEnum isGetReward;//0为购买，1可领奖，2，已领奖
+    private MonthCardStatusEnum monthCardStatus;//0为购买，1可领奖，2，已领奖
     // Use this for initialization
     void Start()
     {
@@ -84,17 +84,17 @@ public class MonthScript : MonoBehaviour {
         // previous status. Only the claimed status disables the button.
         buyBtn.GetComponent<UIButton>().isEnabled = true;
         shan.SetActive(false);
-        isGetReward = Singleton<UserDataManager>.Instance.mMonthCardDataManager.GetMonthCardStatusEnum();
-        if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumHasNot)
+        monthCardStatus = Singleton<UserDataManager>.Instance.mMonthCardDataManager.GetMonthCardStatusEnum();
+        if (monthCardStatus == MonthCardStatusEnum.MonthCardStatusEnumHasNot)
         {
             buyBtnLab.text = LabelDescManager.GetStr("MonthScript_BuyMounthCard");
         }
-        else if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumCanGetReward)
+        else if (monthCardStatus == MonthCardStatusEnum.MonthCardStatusEnumCanGetReward)
         {
             buyBtnLab.text = LabelDescManager.GetStr("MonthScript_GetReward");
             shan.SetActive(true);
         }
-        else if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumHasGetReward)
+        else if (monthCardStatus == MonthCardStatusEnum.MonthCardStatusEnumHasGetReward)
         {
             buyBtn.GetComponent<UIButton>().isEnabled = false;
             buyBtnLab.text = LabelDescManager.GetStr("MonthScript_GetedReward");
@@ -108,7 +108,7 @@ public class MonthScript : MonoBehaviour {
     {
         // A click does something only with no card (buy) or with a claimable reward. In the
         // claimed state the button is already disabled.
-        if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumHasNot)
+        if (monthCardStatus == MonthCardStatusEnum.MonthCardStatusEnumHasNot)
         {
             if (Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.IntProEnumDirectBuyingMonthCard) == 1)//如果不需要扣月卡购买则弹出月卡界面
             {
@@ -121,7 +121,7 @@ public class MonthScript : MonoBehaviour {
                 GlobalModule.Instance.ShowTips(LabelDescManager.GetStr("MonthScript_GetBuy_ShowTips"), EnsureBuy);
             }
         }
-        else if (isGetReward == MonthCardStatusEnum.MonthCardStatusEnumCanGetReward)
+        else if (monthCardStatus == MonthCardStatusEnum.MonthCardStatusEnumCanGetReward)
         {
             Singleton<SendPacket>.Instance.MONTH_CARD_GET_REWARD();
         }

@@ -47,10 +47,10 @@ public class RankManager : MonoBehaviour {
         instance = this;
 	}
 
-    void IsShowRechargeOrCost(bool b,GameObject obj,UILabel lab,UIGrid grid)
+    void IsShowRechargeOrCost(bool isShow,GameObject obj,UILabel lab,UIGrid grid)
     {
-        Debuger.Log(b);
-        if (b)
+        Debuger.Log(isShow);
+        if (isShow)
         {
             obj.SetActive(true);
         }
@@ -110,11 +110,11 @@ public class RankManager : MonoBehaviour {
          int count = 0;
          foreach (SortScoreData s in RankOfScoreList)
          {
-             GameObject commo = Instantiate(sObj) as GameObject;
-             commo.GetComponent<SObjScript>().Init(s);
-             commo.transform.parent = sGrid.transform;
-             commo.transform.localPosition = Vector3.zero;
-             commo.transform.localScale = sGrid.transform.localScale;
+             GameObject obj = Instantiate(sObj) as GameObject;
+             obj.GetComponent<SObjScript>().Init(s);
+             obj.transform.parent = sGrid.transform;
+             obj.transform.localPosition = Vector3.zero;
+             obj.transform.localScale = sGrid.transform.localScale;
              // The header labels follow the player's own row. If the player is absent from the
              // list, they keep their previous text.
              if (s.mUserId == Singleton<UserDataManager>.Instance.mUserAttr.tUserId)
@@ -141,11 +141,11 @@ public class RankManager : MonoBehaviour {
          int count = 0;
          foreach (SortGateData j in RankOfCourseList)
          {
-             GameObject commo = Instantiate(jObj) as GameObject;
-             commo.GetComponent<JObjScript>().Init(j);
-             commo.transform.parent = jGrid.transform;
-             commo.transform.localPosition = Vector3.zero;
-             commo.transform.localScale = jGrid.transform.localScale;
+             GameObject obj = Instantiate(jObj) as GameObject;
+             obj.GetComponent<JObjScript>().Init(j);
+             obj.transform.parent = jGrid.transform;
+             obj.transform.localPosition = Vector3.zero;
+             obj.transform.localScale = jGrid.transform.localScale;
              if (j.mUserId == Singleton<UserDataManager>.Instance.mUserAttr.tUserId)
              {
                  Debuger.LogError("1111");
@@ -169,11 +169,11 @@ public class RankManager : MonoBehaviour {
          int count = 0;
          foreach (SortBattleEffect z in SortBattleEffectList)
          {
-             GameObject commo = Instantiate(zObj) as GameObject;
-             commo.GetComponent<ZOBJScript>().Init(z);
-             commo.transform.parent = zGrid.transform;
-             commo.transform.localPosition = Vector3.zero;
-             commo.transform.localScale = zGrid.transform.localScale;
+             GameObject obj = Instantiate(zObj) as GameObject;
+             obj.GetComponent<ZOBJScript>().Init(z);
+             obj.transform.parent = zGrid.transform;
+             obj.transform.localPosition = Vector3.zero;
+             obj.transform.localScale = zGrid.transform.localScale;
              if (z.mUserId == Singleton<UserDataManager>.Instance.mUserAttr.tUserId)
              {
                  nameLab.text = z.mSortId.ToString();
@@ -200,11 +200,11 @@ public class RankManager : MonoBehaviour {
          int count = 0;
          foreach (SortPaySum c in sortAddRechargeList)
          {
-             GameObject commo = Instantiate(cObj) as GameObject;
-             commo.GetComponent<CObjScript>().Init(c);
-             commo.transform.parent = cGrid.transform;
-             commo.transform.localPosition = Vector3.zero;
-             commo.transform.localScale = cGrid.transform.localScale;
+             GameObject obj = Instantiate(cObj) as GameObject;
+             obj.GetComponent<CObjScript>().Init(c);
+             obj.transform.parent = cGrid.transform;
+             obj.transform.localPosition = Vector3.zero;
+             obj.transform.localScale = cGrid.transform.localScale;
              if (c.mUserId == Singleton<UserDataManager>.Instance.mUserAttr.tUserId)
              {
                  nameLab.text = c.mSortId.ToString();
@@ -232,11 +232,11 @@ public class RankManager : MonoBehaviour {
          int count = 0;
          foreach (SortGoldUse x in sortAddCostList)
          {
-             GameObject commo = Instantiate(xObj) as GameObject;
-             commo.GetComponent<XObjScript>().Init(x);
-             commo.transform.parent = xGrid.transform;
-             commo.transform.localPosition = Vector3.zero;
-             commo.transform.localScale = xGrid.transform.localScale;
+             GameObject obj = Instantiate(xObj) as GameObject;
+             obj.GetComponent<XObjScript>().Init(x);
+             obj.transform.parent = xGrid.transform;
+             obj.transform.localPosition = Vector3.zero;
+             obj.transform.localScale = xGrid.transform.localScale;
              if (x.mUserId == Singleton<UserDataManager>.Instance.mUserAttr.tUserId)
              {
                  nameLab.text = x.mSortId.ToString();

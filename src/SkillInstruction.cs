@@ -63,9 +63,9 @@ public class SkillInstruction : MonoBehaviour {
         {
             // Writes the icon onto the button stored in FairArenaLineUpPanel.Instance.skill, which
             // must be set before equipping.
-            GameObject Go = FairArenaLineUpPanel.Instance.skill;
-            print(Go.name);
-            Go.GetComponent<UIButton>().normalSprite = skillPic.spriteName;
+            GameObject skill = FairArenaLineUpPanel.Instance.skill;
+            print(skill.name);
+            skill.GetComponent<UIButton>().normalSprite = skillPic.spriteName;
             print(heroSeatId + "  " + mFairSkill.mHeroNamePro.tId + "    " + skillSeatId);
             // The id sent is the id of the hero the skill comes from, not the skill's own id.
             Singleton<SendPacket>.Instance.FAIL_ARENA_TROOP_SKILL_CHANGE(heroSeatId, mFairSkill.mHeroNamePro.tId, skillSeatId);

@@ -499,24 +499,24 @@ public class SystemMailManager
 
         systemMailList.Sort(SortById);
 
-        List<SystemMail> systemMailListXCGM = new List<SystemMail>();
+        List<SystemMail> allMailList = new List<SystemMail>();
         foreach (var value in mGmSystemMailList)
         {
-            systemMailListXCGM.Add(value);
+            allMailList.Add(value);
         }
 
         foreach (var value in mGmRewardList)
         {
-            systemMailListXCGM.Add(value);
+            allMailList.Add(value);
         }
 
-        systemMailListXCGM.Sort(SortByTime);
+        allMailList.Sort(SortByTime);
 
         foreach (var value in systemMailList)
         {
-            systemMailListXCGM.Add(value);
+            allMailList.Add(value);
         }
 
-        return systemMailListXCGM;
+        return allMailList;
     }
 }
