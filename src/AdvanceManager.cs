@@ -57,7 +57,7 @@ public class AdvanceManager : MonoBehaviour
         }
         PlotManager.Instance.titleLabel.text = advanceShowData.mActivityPro.tName;
         // Asks the grid to lay out the buttons again after their visibility changed.
-        grid.GetComponent<UIGrid>().repositionNow = true;
+        grid.repositionNow = true;
     }
 
     private void HideSelf()

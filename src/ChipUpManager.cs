@@ -124,8 +124,7 @@ public class ChipUpManager : MonoBehaviour
     {
         get
         {
-            List<RewardGoodPro> list = new List<RewardGoodPro>(rewardDic.Values);
-            return list;
+            return new List<RewardGoodPro>(rewardDic.Values);
         }
     }
 
@@ -472,7 +471,7 @@ public class ChipUpManager : MonoBehaviour
     {
         // Each animation step starts a new coroutine on this component, so this stops the whole
         // running chain before a new one starts.
-        base.StopAllCoroutines();
+        StopAllCoroutines();
         if (barLevel < level)
         {
             StartCoroutine(AddProgress(value, level));

@@ -71,8 +71,8 @@ public class ChipUpPrefab : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds up to 10 per click, capped by shards left and by stepNeedExp - stepExp. E.g. 25 owned with 20 queued
-    /// adds 5. At full star stepNeedExp - stepExp is 0, so only the tip appears.
+    /// Adds up to 10 per click, capped by shards left and by stepNeedExp - stepExp. E.g. 25 owned
+    /// with 20 queued adds 5. At full star stepNeedExp - stepExp is 0, so only the tip appears.
     /// </summary>
     void OnClick()
     {
@@ -81,13 +81,12 @@ public class ChipUpPrefab : MonoBehaviour
             return;
         }
 
-        int temp = num;
         int addNum = 10;
 
         // 剩余碎片数量
         if (num + 10 > ItemNum)
         {
-            addNum = ItemNum - temp;
+            addNum = ItemNum - num;
         }
 
         // 升星所需碎片数量
@@ -113,7 +112,7 @@ public class ChipUpPrefab : MonoBehaviour
         }
       
         // Updated even when addNum is 0, keeping the label in step with num.
-        num = temp + addNum;
+        num += addNum;
 
         if (num > 0)
         {

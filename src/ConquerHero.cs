@@ -75,12 +75,11 @@ public class ConquerHero : MonoBehaviour
         HeroColorTypeEnum colorType = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaProData.tHeroColor;
 
         // The name and head below come from this matching form, not from data.
-        HeroPro mHeroPro = data.mHeroNamePro.mHeroProList.Find((HeroPro o) =>
+        heroPro = data.mHeroNamePro.mHeroProList.Find((HeroPro o) =>
         {
             return o.tColorType == colorType;
         });
 
-        this.heroPro = mHeroPro;
         this.selectHeroAction = selectHeroAction;
 
         heroName.text = heroPro.tName;

@@ -380,13 +380,11 @@ public class FairArenaDataManager
 			return null;
 		}
 
-		RewardGoodPro rewardGoodPro = new RewardGoodPro()
+		return new RewardGoodPro()
 		{
 			mRewardNum = num,
 			mCard = Singleton<UserDataManager>.Instance.downLoadDataManager.mShowRewardGoodsProDic[tId]
 		};
-
-		return rewardGoodPro;
 	}
 	//请求进入竞技场
 	public void InitFairArenaEnterData(BinaryReader br)

@@ -140,13 +140,13 @@ public class FairArenaEnterManager : MonoBehaviour
         // request is sent.
         if (Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaTroopSeatList.Count == 0)
         {
-            Trusteeship.gameObject.GetComponent<UIToggle>().enabled = false;
+            Trusteeship.enabled = false;
             GlobalModule.Instance.ShowTextTips(LabelDescManager.GetStr("FairArena_PleaseSetHero"));
             return;
         }
         else
         {
-            Trusteeship.gameObject.GetComponent<UIToggle>().enabled = true;
+            Trusteeship.enabled = true;
         }
         Singleton<SendPacket>.Instance.FAIR_ARENA_MATCH();
     }
@@ -157,7 +157,7 @@ public class FairArenaEnterManager : MonoBehaviour
         int trustCount = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaProData.tTrustNeedHero;
         if (Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaTroopSeatList.Count <= trustCount)
         {
-            Trusteeship.gameObject.GetComponent<UIToggle>().enabled = false;
+            Trusteeship.enabled = false;
             return false;
         }
         else
@@ -179,7 +179,7 @@ public class FairArenaEnterManager : MonoBehaviour
         }
 
         Debuger.LogError(Trusteeship.value);
-        Trusteeship.gameObject.GetComponent<UIToggle>().enabled = true;
+        Trusteeship.enabled = true;
         IsTrusteeships(Trusteeship.value);
     }
 

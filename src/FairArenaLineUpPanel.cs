@@ -92,7 +92,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
         {
             if (i == 0)
             {
-                fightHero[0].gameObject.GetComponent<SelectFightHero>().BtnOnClick(fightHero[0].gameObject);//初始化选中第一个英雄头框
+                fightHero[0].BtnOnClick(fightHero[0].gameObject);//初始化选中第一个英雄头框
             }
         }
 
@@ -196,7 +196,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
                 LockHero();
                 InitHeroHome();
                 //发送上阵消息
-                Singleton<SendPacket>.Instance.FAIL_ARENA_TROOP_UP_DOWN(item.GetComponent<SelectFightHero>().heroSeatId, hero.mHeroNamePro.tId);
+                Singleton<SendPacket>.Instance.FAIL_ARENA_TROOP_UP_DOWN(item.heroSeatId, hero.mHeroNamePro.tId);
             }
         }
     }
@@ -432,7 +432,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
             {
                 currHero = heroTmpList[i];
                 currHero.gameObject.SetActive(true);
-                heroList.Add(currHero.gameObject.GetComponent<ConquerHero>());
+                heroList.Add(currHero);
             }
             i++;
 
@@ -474,7 +474,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
                 fairSkillList.Add(prefab.GetComponent<FairArenaSkill>());
             }
             fairSkillList[i].gameObject.SetActive(true);
-            fairSkillList[i].GetComponent<FairArenaSkill>().Init(item, heroSeatId, skillSeatId);
+            fairSkillList[i].Init(item, heroSeatId, skillSeatId);
             i++;
         }
 

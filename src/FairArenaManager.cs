@@ -161,7 +161,7 @@ public class FairArenaManager : MonoBehaviour {
     /// <param name="go"></param>
     void RankShow(GameObject go)
     {
-        GameObject obj = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_FairArenaRankPanel);
+        PopViewManager.CreatePopPanel(PopViewEnum.Lobby_FairArenaRankPanel);
         rewardSpr.SetActive(false);
         mainConquer.SetActive(false);
     }
@@ -183,7 +183,7 @@ public class FairArenaManager : MonoBehaviour {
             {
                 // This panel closes before the entry panel is created.
                 this.ClosePop(null);
-                GameObject obj = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_FairArenaEnterPanel);
+                PopViewManager.CreatePopPanel(PopViewEnum.Lobby_FairArenaEnterPanel);
             }
             else
             {
@@ -201,7 +201,7 @@ public class FairArenaManager : MonoBehaviour {
             if (enterBattle)
             {
                 this.ClosePop(null);
-                GameObject obj = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_FairArenaEnterPanel);
+                PopViewManager.CreatePopPanel(PopViewEnum.Lobby_FairArenaEnterPanel);
             }
             else
             {

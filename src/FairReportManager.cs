@@ -115,7 +115,6 @@ public class FairReportManager : MonoBehaviour {
         {
             totalFairArenaBattleReportList.RemoveAt(j);
         }
-        int num1 = 0;
         string str = string.Empty;
         foreach(FairArenaBattleReport temp in totalFairArenaBattleReportList)
         {
@@ -131,13 +130,11 @@ public class FairReportManager : MonoBehaviour {
                     strTemp = strTemp.Replace("{" + j + "}", "[00FF00]" + temp.tValue[j] + "[-]");
                 }
                 report.Add(strTemp);
-                num1++;
             }
             else
             {
                 // Server-formatted reports carry the whole text in tValue[0].
                 report.Add(temp.tValue[0]);
-                num1++;
             }
         }
         for (int i = 0; i < report.Count;i++ )
@@ -154,7 +151,6 @@ public class FairReportManager : MonoBehaviour {
         // Personal reports are shown in list order, with no sorting or cap.
         List<FairArenaBattleReport> personFairArenaBattleReportList = Singleton<UserDataManager>.Instance.mFairArenaDataManager.mPersonFairArenaBattleReportList;
         
-        int num1 = 0;
         string str =string.Empty;
         foreach(FairArenaBattleReport temp in personFairArenaBattleReportList)
         {
@@ -167,12 +163,10 @@ public class FairReportManager : MonoBehaviour {
                     strTemp = strTemp.Replace("{" + j + "}", "[00FF00]" + temp.tValue[j] + "[-]");
                 }
                 report.Add(strTemp);
-                num1++;
             }
             else
             {
                 report.Add(temp.tValue[0]);
-                num1++;
             }
         }
         for (int i = 0; i < report.Count; i++)

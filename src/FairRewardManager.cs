@@ -58,7 +58,7 @@ public class FairRewardManager : MonoBehaviour {
                 mFairReward.Add(obj.GetComponent<FairReward>());
             }
             mFairReward[n].gameObject.SetActive(true);
-            mFairReward[n].GetComponent<FairReward>().Init(temp);
+            mFairReward[n].Init(temp);
             n++;
         }
 

@@ -18,7 +18,7 @@ public class FiveStarRewardDataManager
     {
 		int isNeedShow = Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.INT_FIVE_STAR_IS_NEED_SHOW);
 		// Only the configured value 1 enables the prompt; any other value hides it.
-		return isNeedShow == 1 ? true : false;
+		return isNeedShow == 1;
 	}
 	//是否可以风领取奖励
 	public bool CanGetReward()

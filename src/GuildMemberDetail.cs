@@ -106,12 +106,6 @@ public class GuildMemberDetail : MonoBehaviour
 			jiangzhi.gameObject.SetActive(true);
 			qingli.gameObject.SetActive(true);
 		}
-		bool bl
-			= Singleton<UserDataManager>.Instance.mLeagueDataManager.GetSelfLeagueUser().mLeaguePositionPro.
-				tPermissionOfKickOut;
-		bool tt =
-			Singleton<UserDataManager>.Instance.mLeagueDataManager.GetSelfLeagueUser().mLeaguePositionPro.
-				tPermissionOfUpPos;
 		Debuger.Log("user.mLeaguePositionPro.tId " + user.mLeaguePositionPro.tId);
 		// Ids 1001, 2001, 3001 and 4001 have their own rules. Any other id falls through to the
 		// permission checks below, and its label text is left as it was.

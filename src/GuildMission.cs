@@ -23,7 +23,7 @@ public class GuildMission : MonoBehaviour
         foreach (LeagueTaskData dailyData in mLeagueTaskData)
         {
             GameObject mButton = (GameObject)Instantiate(prefab);
-            DailyBtnScript mDaily = mButton.GetComponent<DailyBtnScript>() as DailyBtnScript;
+            DailyBtnScript mDaily = mButton.GetComponent<DailyBtnScript>();
             mDaily.Init(dailyData);
             // Setting transform.parent keeps the world transform, so position and scale are reset
             // to local values afterwards.

@@ -129,7 +129,7 @@ public class HallOfFameManager : MonoBehaviour
 					mItem.Add(obj.GetComponent<FairRankItem>());
 				}
 				mItem[num - 3].gameObject.SetActive(true);
-				mItem[num - 3].gameObject.GetComponent<FairRankItem>().Init(item);
+				mItem[num - 3].Init(item);
 				num++;
 			}
 		}

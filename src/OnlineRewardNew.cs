@@ -90,7 +90,7 @@ public class OnlineRewardNew : MonoBehaviour {
         int timeCount = TimeManager.GetFitureSyn(Singleton<UserDataManager>.Instance.mOnlineRewardDataManager.nextCanGetRewardUT_New);
         timeContent = TimeManager.GetTimeString(timeCount, "mm:ss");
         CDtimeLab.text = timeCount == 0 ? LabelDescManager.GetStr("OnlineRewad_CanGet") : timeContent;
-        lightSpr.gameObject.SetActive(timeCount == 0 ? true : false);
+        lightSpr.gameObject.SetActive(timeCount == 0);
 
         return timeContent;
     }
