@@ -75,7 +75,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
     void Start()
     {
         // The skill tab cannot be clicked. It is reached only through InitHeroSkill(seatId, skill,
-        // sseatId).
+        // skillSeatId).
         heroSkill.gameObject.GetComponent<BoxCollider>().enabled = false;
         //上、下按钮
         UIEventListener.Get(lastPage).onClick += MinPage;
@@ -350,7 +350,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
         set
         {
             // Recomputes AllHero once here, so the bound and the label use the same count.
-            int temp = AllPageNum;
+            int allPageNum = AllPageNum;
 
             if (!heroHome.value)
             {
@@ -370,7 +370,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
             }
 
             //当超出总页数时
-            if (value >= temp)
+            if (value >= allPageNum)
             {
                 GlobalModule.Instance.ShowTextTips(LabelDescManager.GetStr("SelectHeroManager_LastPage"));
                 return;
@@ -378,7 +378,7 @@ public class FairArenaLineUpPanel : MonoBehaviour
 
             nowPage = value;
 
-            PageNum.text = string.Format(LabelDescManager.GetStr("SelectHeroManager_Page"), nowPage + 1, temp);
+            PageNum.text = string.Format(LabelDescManager.GetStr("SelectHeroManager_Page"), nowPage + 1, allPageNum);
             InitHeroHome();
         }
     }
@@ -449,11 +449,11 @@ public class FairArenaLineUpPanel : MonoBehaviour
         heroGrid.repositionNow = true;
     }
 
-    public void InitHeroSkill(int seatId, GameObject skill, int sseatId)
+    public void InitHeroSkill(int seatId, GameObject skill, int skillSeatId)
     {
         this.heroSeatId = seatId;
         this.skill = skill;
-        skillSeatId = sseatId;
+        this.skillSeatId = skillSeatId;
 
         // Switches to the skill tab. NowSkillPage = 0 redraws the skill grid (empty when the seat
         // has no offers) unless the troop list is empty.
